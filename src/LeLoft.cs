@@ -146,7 +146,7 @@ public class LeLoft : MonoBehaviour {
     }
 
     public void UpdateStyle (int stl) {
-        styles[stl].SetColors();
+        (currentSetup == 0 ? styles : stylesSecond)[stl].SetColors();
     }
 
     public void UpdateCam () {

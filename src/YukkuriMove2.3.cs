@@ -50,8 +50,8 @@ public partial class YukkuriMove2 : MonoBehaviour {
 				myPlantBaby.tag = "YukkuriBaby";
 
 				// The hat comes from the chosen parent's reqHatNumber when that is nonzero.
-				// Otherwise it falls back to the partner's myType + 1, which reads myKoibito even
-				// when it is null.
+				// Otherwise it falls back to the partner's myType + 1, or to the pet's own with no
+				// partner.
 				if(babyHatModelNum == 0){
 					if(myKoibito == null || (myKoibito != null && Random.Range(0,2) == 1)){
 						if(reqHatNumber != 0){
@@ -60,7 +60,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					}else if(myKoibito.GetComponent<YukkuriMove2>().reqHatNumber != 0){
 						babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().reqHatNumber;
 					}
-					if(babyHatModelNum == 0)babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().myType + 1;
+					if(babyHatModelNum == 0)babyHatModelNum = (myKoibito != null ? myKoibito.GetComponent<YukkuriMove2>().myType : myType) + 1;
 				}
 				// The baby is made a trigger without gravity so it stays at plantPos on the stem
 				// instead of falling or pushing the parent.
@@ -300,7 +300,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					}else if(myKoibito.GetComponent<YukkuriMove2>().reqHatNumber != 0){
 						babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().reqHatNumber;
 					}
-					if(babyHatModelNum == 0)babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().myType + 1;
+					if(babyHatModelNum == 0)babyHatModelNum = (myKoibito != null ? myKoibito.GetComponent<YukkuriMove2>().myType : myType) + 1;
 				}
 				myPlantBaby.GetComponent<YukkuriMove2>().reqHatNumber = babyHatModelNum;
 				
