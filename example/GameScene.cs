@@ -49,17 +49,34 @@ public class GameScene {
         }
     }
 
-    // Aims the camera at the target and clicks the middle of the screen; hold keeps the button
-    // down after the click frame.
+    // The player walks up to the target and clicks the middle of the screen; hold keeps the
+    // button down after the click frame.
     public void Click(GameObject target, bool hold = false) {
-        mainCamera.transform.LookAt(target.transform.position);
-        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+        Aim(target);
         Input.SetMouseButton(0, true);
         Engine.Frame(FrameTime);
         if (!hold) {
             Input.SetMouseButton(0, false);
             Engine.Frame(FrameTime);
         }
+    }
+
+    void Aim(GameObject target) {
+        room.transform.position = target.transform.position + new Vector3(0, 1, -1.5f);
+        mainCamera.transform.LookAt(target.transform.position);
+        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+    }
+
+    // The first pet with the tag that a click reaches, with nothing in front of it.
+    public YukkuriMove2 PetInReach(string tag = "Yukkuri") {
+        foreach (YukkuriMove2 pet in Pets(tag)) {
+            Aim(pet.gameObject);
+            RaycastHit hit;
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.gameObject == pet.gameObject) {
+                return pet;
+            }
+        }
+        return null;
     }
 
     // Contact as the physics engine would report it to the first object.
@@ -84,7 +101,7 @@ public class GameScene {
         LayerMask ground = 1 << GroundLayer;
 
         GameObject rig = new GameObject("Player", typeof(MoveRoom));
-        rig.transform.position = new Vector3(0, 1.5f, -4);
+        rig.transform.position = new Vector3(0, 1.5f, -3);
         room = rig.GetComponent<MoveRoom>();
         mainCamera = Child(rig, "Main Camera", typeof(Camera), typeof(YukkuriSpawn), typeof(TOD_Sky));
         mainCamera.tag = "MainCamera";
@@ -137,7 +154,7 @@ public class GameScene {
         chaser = Item("AutoCar", "Untagged", new Vector3(-6, 0.2f, -3), 0.5f);
         chaser.autoCar = true;
         chaser.chaseMode = true;
-        chaser.myAmmo = Prefab("ToyGunAmmo", "Untagged", typeof(Rigidbody), typeof(BoxCollider));
+        chaser.myAmmo = Prefab("ToyGunAmmo", "Ammo", typeof(Rigidbody), typeof(BoxCollider));
         chaser.myAmmo02 = chaser.myAmmo;
         wanderer = Item("AutoCar", "Untagged", new Vector3(-6, 0.2f, 3), 0.5f);
         wanderer.autoCar = true;
