@@ -97,7 +97,7 @@ public static class Program {
         pet.transform.localScale = Vector3.one * 0.6f;
         GameScene.Touch(scene.food, pet.gameObject);
         Print("food in the mouth", scene.food.transform.parent == pet.bero);
-        GameScene.Run(15f);
+        GameScene.Run(25f);
         Print("food left", scene.food != null);
         Print(pet.name + " hunger", "300 -> " + pet.kuufukuTime.ToString("0.0"));
 
