@@ -69,6 +69,13 @@ public static class Program {
         Input.mousePosition += new Vector3(200, 100, 0);
         GameScene.Run(0.1f);
         Print("dragged", pet.osoraFlag + ", velocity " + pet.rigidY.velocity);
+        float sleep = pet.sleepTime;
+        Input.SetAxis("Mouse X", 3);
+        Input.SetAxis("Mouse Y", 2);
+        GameScene.Run(0.5f);
+        Input.SetAxis("Mouse X", 0);
+        Input.SetAxis("Mouse Y", 0);
+        Print("shaken", "sleep " + sleep.ToString("0.0") + " -> " + pet.sleepTime.ToString("0.0") + ", mood " + pet.kanjouTime.ToString("0.0"));
         Input.SetMouseButton(0, false);
         GameScene.Run(0.1f);
         Print("let go", pet.osoraFlag + ", velocity " + pet.rigidY.velocity);

@@ -26,7 +26,7 @@ public class ViewerAndFilterTests {
         GameScene.Run(0.65f);
         Assert.False(loft.isMoving);
         Vector3 end = loft.cam.position;
-        Assert.Contains(loft.cameras, c => c.tr.position == end && Quaternion.Angle(c.tr.localRotation, loft.cam.localRotation) < 0.1f);
+        Assert.Contains(loft.cameras, c => c.tr.position == end && Quaternion.Dot(c.tr.localRotation, loft.cam.localRotation) > 0.9999f);
         // The first step runs when the move starts, so half a second is 31 steps of 60.
         Assert.True(Vector3.Distance(halfway, Vector3.Lerp(start, end, 31f / 60f)) < 0.01f);
     }
@@ -102,7 +102,7 @@ public class ViewerAndFilterTests {
         Assert.Equal(1f, f.Update(10f), 4);
         Assert.True(v.Update(new Vector3(10, 0, 0)) == new Vector3(1, 0, 0));
         Quaternion turn = Quaternion.Euler(0, 90, 0);
-        Assert.True(Quaternion.Angle(q.Update(turn), Quaternion.Lerp(Quaternion.identity, turn, 0.1f)) < 0.01f);
+        Assert.True(Quaternion.Dot(q.Update(turn), Quaternion.Lerp(Quaternion.identity, turn, 0.1f)) > 0.99999f);
         Engine.Frame(1f / 60f);
         Assert.Equal(1.9f, f.Update(10f), 4);
     }

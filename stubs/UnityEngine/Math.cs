@@ -19,14 +19,6 @@ namespace UnityEngine {
             return new Vector2(a.x + b.x, a.y + b.y);
         }
 
-        public static Vector2 operator -(Vector2 a, Vector2 b) {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d) {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
         public static implicit operator Vector3(Vector2 v) {
             return new Vector3(v.x, v.y, 0f);
         }
@@ -35,9 +27,6 @@ namespace UnityEngine {
             return new Vector2(v.x, v.y);
         }
 
-        public override string ToString() {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
-        }
     }
 
     public struct Vector3 {
@@ -62,10 +51,7 @@ namespace UnityEngine {
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
         public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
-
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
         public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
@@ -83,10 +69,6 @@ namespace UnityEngine {
 
         public static float Distance(Vector3 a, Vector3 b) {
             return (a - b).magnitude;
-        }
-
-        public static float Dot(Vector3 a, Vector3 b) {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
         }
 
         public static Vector3 Cross(Vector3 a, Vector3 b) {
@@ -360,14 +342,6 @@ namespace UnityEngine {
                 (float)(wa * a.w + wb * b.w)));
         }
 
-        public static float Angle(Quaternion a, Quaternion b) {
-            double d = System.Math.Min(System.Math.Abs((double)Dot(a, b)), 1.0);
-            if (d > 1.0 - 1e-6) {
-                return 0f;
-            }
-            return (float)(System.Math.Acos(d) * 2.0 * RadToDeg);
-        }
-
         // Hamilton product: (a * b) * v == a * (b * v).
         public static Quaternion operator *(Quaternion a, Quaternion b) {
             return new Quaternion(
@@ -388,9 +362,6 @@ namespace UnityEngine {
                 v.z + q.w * tz + (q.x * ty - q.y * tx));
         }
 
-        public override string ToString() {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
-        }
     }
 
     public static class Mathf {
@@ -423,16 +394,6 @@ namespace UnityEngine {
             return value;
         }
 
-        public static int Clamp(int value, int min, int max) {
-            if (value < min) {
-                return min;
-            }
-            if (value > max) {
-                return max;
-            }
-            return value;
-        }
-
         public static float Clamp01(float value) {
             return Clamp(value, 0f, 1f);
         }
@@ -443,10 +404,6 @@ namespace UnityEngine {
 
         public static float Abs(float f) {
             return System.Math.Abs(f);
-        }
-
-        public static float Sqrt(float f) {
-            return (float)System.Math.Sqrt(f);
         }
 
         public static float Sin(float f) {
@@ -465,10 +422,6 @@ namespace UnityEngine {
             return a > b ? a : b;
         }
 
-        public static bool Approximately(float a, float b) {
-            float tolerance = Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-            return Abs(b - a) < tolerance;
-        }
     }
 
     public static class Random {
@@ -503,9 +456,6 @@ namespace UnityEngine {
             return Mathf.Clamp(r, lo, hi);
         }
 
-        public static float value {
-            get { return (float)rng.Next(0, Steps + 1) / Steps; }
-        }
     }
 
     public struct Color {
@@ -529,9 +479,6 @@ namespace UnityEngine {
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
         public static bool operator ==(Color x, Color y) {
             return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         }
@@ -552,8 +499,5 @@ namespace UnityEngine {
             return System.HashCode.Combine(r, g, b, a);
         }
 
-        public override string ToString() {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 }

@@ -72,8 +72,6 @@ namespace UnityEngine {
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         // A Transform given in components is replaced by that kind, as a RectTransform is.
         public GameObject(string name, params System.Type[] components) {
             this.name = name;
@@ -306,10 +304,6 @@ namespace UnityEngine {
 
         public Vector3 up {
             get { return rotation * Vector3.up; }
-        }
-
-        public Vector3 right {
-            get { return rotation * Vector3.right; }
         }
 
         public int childCount {
