@@ -18,6 +18,7 @@ public class GameScene {
     public CreateYukkuri spawner;
     public CreateYukkuri flowerBed;
     public CreateYukkuri wildlife;
+    public CreateYukkuri wildlifeTopUp;
     public CreateYukkuri sea;
     public CreateYukkuri vending;
     public GameObject moneyIcon;
@@ -126,18 +127,23 @@ public class GameScene {
         flowerBed.transform.localScale = new Vector3(3, 1, 3);
         wildlife = Spawner("Wildlife", ground, new Vector3(-8, 0, 6), new Vector3(8, 0, 8));
         wildlife.animals = true;
+        // Sea and animals together: no wildlife at start, topped up by Update.
+        wildlifeTopUp = Spawner("WildlifeTopUp", ground, new Vector3(-8, 0, 6), new Vector3(8, 0, 8));
+        wildlifeTopUp.animals = true;
+        wildlifeTopUp.sea = true;
         sea = Spawner("SeaSpawner", ground);
         sea.sea = true;
         sea.dontCreate = true;
         vending = Spawner("VendingMachine", ground);
         vending.vend = true;
         vending.gameObject.AddComponent<BoxCollider>();
-        vending.gameObject.AddComponent<AudioSource>();
+        vending.gameObject.AddComponent<AudioSource>().clip = AudioClip.Create("sale", 44100, 1, 44100, false);
         vending.transform.position = new Vector3(3, 1, 4);
         vending.transform.localScale = new Vector3(1, 2, 1);
 
         moneyIcon = new GameObject("MoneyIcon", typeof(RectTransform), typeof(AudioSource));
         moneyIcon.tag = "MoneyIcon";
+        moneyIcon.GetComponent<AudioSource>().clip = AudioClip.Create("coin", 22050, 1, 44100, false);
 
         food = Item("Donut", "Food", new Vector3(1.5f, 0.15f, -2), 0.3f);
         food.food = true;

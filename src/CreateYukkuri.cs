@@ -278,7 +278,7 @@ public class CreateYukkuri : MonoBehaviour {
 						// carry, the old key, whose values remain in PlayerPrefs.
 						int k2=0;
 						int maxNum2=k;
-						int minMun2=0;
+						int minMun2=1;
 						if(sceneNum==0){
 							minMun2 = 1;
 						}else if(sceneNum==1){
@@ -316,6 +316,7 @@ public class CreateYukkuri : MonoBehaviour {
 								
 								PlayerPrefs.SetString(yukkuriSaveTitle+"Name",PlayerPrefs.GetString(carry+"Name"));
 								PlayerPrefs.SetString(yukkuriSaveTitle+"Stat",PlayerPrefs.GetString(carry+"Stat"));
+								PlayerPrefs.SetString(yukkuriSaveTitle+"Id",PlayerPrefs.GetString(carry+"Id"));
 								
 								yukMove.myNumber = k2;
 								PlayerPrefs.SetFloat(carry+"posRange",0);
@@ -493,22 +494,22 @@ public class CreateYukkuri : MonoBehaviour {
 						// When the block is full, the carried pet takes slot maxNum, then maxNum-1
 						// and so on. The pet already in that slot is dropped and its save cleared,
 						// and one remembered top-slot pet is destroyed, latest remembered first.
-						if(createYukkuriNumber>=maxNum){
+						if(createYukkuriNumber>=maxNum-minMun+1){
 							
 							yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",maxNum-carryMinNum);
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)!=0){
 								PlayerPrefs.SetFloat(yukkuriSaveTitle+"posRange",0);
 								PlayerPrefs.SetInt(yukkuriSaveTitle,0);
 								if(yukkuri8!=null){
-									Destroy(yukkuri8);
+									Destroy(yukkuri8);yukkuri8=null;
 								}else if(yukkuri7!=null){
-									Destroy(yukkuri7);
+									Destroy(yukkuri7);yukkuri7=null;
 								}else if(yukkuri6!=null){
-									Destroy(yukkuri6);
+									Destroy(yukkuri6);yukkuri6=null;
 								}else if(yukkuri5!=null){
-									Destroy(yukkuri5);
+									Destroy(yukkuri5);yukkuri5=null;
 								}else if(yukkuri!=null){
-									Destroy(yukkuri);
+									Destroy(yukkuri);yukkuri=null;
 								}
 							}
 							createYukkuriNumber=maxNum-carryMinNum;
@@ -1112,7 +1113,7 @@ public class CreateYukkuri : MonoBehaviour {
 					
 					int k2=0;
 					int maxNum2=k;
-					int minMun2=0;
+					int minMun2=1;
 					if(sceneNum==0){
 						minMun2 =1;
 					}else if(sceneNum==1){
