@@ -179,6 +179,8 @@ public static class Program {
         Print(pet.name + " slot", PlayerPrefs.GetInt("yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", pet.myNumber)) + ", tag " + pet.tag);
         Engine.Quit();
         Print("script errors", Engine.errors.Count);
+        // A script error fails the run.
+        System.Environment.ExitCode = Engine.errors.Count == 0 ? 0 : 1;
     }
 
     static void Step(string title) {

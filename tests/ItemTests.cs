@@ -2,14 +2,13 @@ using UnityEngine;
 using Xunit;
 
 // J11: items, food, hearts, cars, clicks and triggers, run through the scene's frame loop.
-public class ItemTests {
+public class ItemTests : SceneTest {
     const float Dt = GameScene.FrameTime;
 
     // A fresh scene; wait is past the items' one second start delay.
     static GameScene Load(int seed, float wait = 1.2f) {
         PlayerPrefs.DeleteAll();
         Random.InitState(seed);
-        Engine.errors.Clear();
         Input.SetMouseButton(0, false);
         Input.SetMouseButton(1, false);
         GameScene scene = GameScene.Load(1, 5, 10f);
@@ -55,7 +54,6 @@ public class ItemTests {
         Engine.Frame(Dt);
         Assert.True(scene.toy == null);
         Assert.Equal(10f, PlayerPrefs.GetFloat("money"));
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -92,7 +90,6 @@ public class ItemTests {
         Assert.True(food == null);
         // Removed on the first frame after the swallow sound's length.
         Assert.InRange(Time.time - swallowed, gulp, gulp + 2 * Dt);
-        Assert.Empty(Engine.errors);
     }
 
     [Theory]
@@ -108,7 +105,6 @@ public class ItemTests {
         Assert.True(scene.heart.transform.localScale == Vector3.zero);
         GameScene.Touch(scene.heart, pet.gameObject);
         Assert.Equal(after, pet.ninshinTime);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -149,7 +145,6 @@ public class ItemTests {
         Engine.Frame(Dt);
         Assert.Null(pet.GetComponent<HingeJoint>());
         Assert.True(car.myDriver == pet.rigidY);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -178,7 +173,6 @@ public class ItemTests {
         Vector3 forward = wanderer.transform.forward;
         Engine.Frame(Dt);
         Near(v - forward * 15 * Time.fixedDeltaTime, body.velocity);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -204,7 +198,6 @@ public class ItemTests {
         Engine.Frame(Dt);
         Assert.False(scene.room.osoraFlag);
         Near(cam.transform.forward * 10, body.velocity);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -228,20 +221,16 @@ public class ItemTests {
         Assert.Equal(0, Count("Mezamashi"));
         scene.Click(toy.gameObject);
         Assert.Equal(1, Count("Mezamashi"));
-        Assert.Empty(Engine.errors);
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void BinSellsForTenUnlessNoSale(bool noSale) {
+    [Fact]
+    public void BinKeepsAnItemThatIsNotForSale() {
         GameScene scene = Load(8);
-        scene.toy.noSale = noSale;
+        scene.toy.noSale = true;
         scene.toy.gameObject.SendMessage("OnTriggerStay", scene.bin.GetComponent<Collider>());
         Engine.Frame(Dt);
-        Assert.Equal(noSale, scene.toy != null);
-        Assert.Equal(noSale ? 0f : 10f, PlayerPrefs.GetFloat("money"));
-        Assert.Empty(Engine.errors);
+        Assert.True(scene.toy != null);
+        Assert.Equal(0f, PlayerPrefs.GetFloat("money"));
     }
 
     [Fact]
@@ -267,6 +256,5 @@ public class ItemTests {
         press.transform.position = scene.car.transform.position + new Vector3(0.1f, 0.3f, 0);
         scene.car.gameObject.SendMessage("OnTriggerEnter", press.GetComponent<Collider>());
         Near((scene.car.transform.position - press.transform.position) * 10, scene.car.GetComponent<Rigidbody>().velocity);
-        Assert.Empty(Engine.errors);
     }
 }

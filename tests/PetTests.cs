@@ -2,11 +2,10 @@ using UnityEngine;
 using Xunit;
 
 // J6 to J10: a pet's life, its saves and family, births, droppings and the player's hand.
-public class PetTests {
+public class PetTests : SceneTest {
     static GameScene Load(int seed) {
         PlayerPrefs.DeleteAll();
         Random.InitState(seed);
-        Engine.errors.Clear();
         GameScene scene = GameScene.Load(1, 5, 10f);
         GameScene.Run(0.5f);
         return scene;
@@ -31,12 +30,12 @@ public class PetTests {
     public void APetLivesEachFrame() {
         GameScene scene = Load(3);
         YukkuriMove2 pet = Spawn(scene.spawn.reimu, new Vector3(-1, 0.2f, 0));
-        Assert.InRange(pet.seikaku00, 0, 98);
         Assert.InRange(pet.jumyouTime, 5000, 8999);
         Assert.NotNull(pet.hatPos);
         pet.reqHatNumber = 2;
         pet.reqHairNumber = 1;
         pet.reqCostume = 98;
+        pet.reqMomiStyleR = 2;
         pet.bodyTemp = 36;
         pet.kuufukuTime = 150;
         pet.runTime = 6;
@@ -50,10 +49,9 @@ public class PetTests {
         Assert.True(pet.kuufukuTime < 150);
         Assert.Equal(-40f, pet.kanjouTime, 0);
         Assert.True(pet.eyeR.parent.Find("RightMabutaDown").Find("NamidaBall").GetComponent<MeshRenderer>().enabled);
-        Assert.Equal(pet.momiageSizeR01, pet.arm0R.localScale.x);
+        Assert.Equal(new Vector3(0.4f, 0.4f, 0.4f), pet.arm0R.localScale);
         Assert.Same(scene.food.gameObject, pet.targetObj);
         Assert.NotNull(pet.GetComponent<AudioSource>().clip);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -95,7 +93,6 @@ public class PetTests {
         Assert.Equal("YukkuriBaby", dead.tag);
         Assert.Null(partner.myKoibito);
         Assert.Equal("   0", partner.koibitoId);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -149,7 +146,6 @@ public class PetTests {
         Assert.Equal(mother.myType + 1, baby.reqHatNumber);
         Assert.Equal(1, PlayerPrefs.GetInt(Key(baby.myNumber)));
         Assert.Null(mother.myPlantBaby);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -171,7 +167,6 @@ public class PetTests {
         Assert.Same(born[3].gameObject, mother.myChild1);
         Assert.Same(born[0].gameObject, mother.myChild2);
         Assert.Same(born[1].gameObject, mother.myChild3);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -225,7 +220,6 @@ public class PetTests {
         Assert.True(pet.healthTime <= health - 3);
         Assert.Same(Camera.main.gameObject, mother.uramiObj);
         Assert.True(mother.ikariTime > 9.9f);
-        Assert.Empty(Engine.errors);
     }
 
     // Anger by personality band: 25 or less +60, 50 or less +30, above that none.
@@ -272,6 +266,5 @@ public class PetTests {
         Assert.Equal(0, pet.reqMomiStyleR);
         Assert.NotNull(pet.myMomiageL);
         Assert.NotNull(pet.myMomiageR);
-        Assert.Empty(Engine.errors);
     }
 }

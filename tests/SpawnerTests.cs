@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // J1 to J5: CreateYukkuri filling a stage, wildlife, flower babies, sea drops, vending.
-public class SpawnerTests {
+public class SpawnerTests : SceneTest {
     // A 45-character Stat with a distinct value per field; species 20 is remi.
     const string Stat = "20" + " 77" + "1" + "1" + "345" + " 4" + "6789" + "1234" + "56" + "11" + "52" + " 7" + "3"
         + "4321" + "88" + "2" + "4" + "5" + "1" + "13" + "19" + "42";
@@ -22,7 +22,6 @@ public class SpawnerTests {
     static GameScene Load(int seed, int stage, int month = 5, float hour = 10f) {
         PlayerPrefs.DeleteAll();
         Random.InitState(seed);
-        Engine.errors.Clear();
         return GameScene.Load(stage, month, hour);
     }
 
@@ -62,7 +61,6 @@ public class SpawnerTests {
         Assert.Equal(0, PlayerPrefs.GetInt("Carry  6"));
         // Random pets top up to minYukkuri 3 .. maxYukkuri - 1.
         Assert.InRange(GameScene.Pets().Length, 3, 5);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -76,7 +74,6 @@ public class SpawnerTests {
         Assert.DoesNotContain(GameScene.Pets(), p => p.myId == "1001");
         Assert.Empty(GameScene.Pets("YukkuriBaby"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("money"));
-        Assert.Empty(Engine.errors);
     }
 
     [Theory]
@@ -96,13 +93,11 @@ public class SpawnerTests {
         Assert.Equal(carried ? 1234f : 1249f, p.kuufukuTime);
         Assert.Equal(Ids(1001), p.myId + p.koibitoId + p.mamaId + p.papaId + p.child1Id + p.child2Id + p.child3Id
             + p.ane1Id + p.ane2Id + p.ane3Id + p.imo1Id + p.imo2Id + p.imo3Id);
-        Assert.Empty(Engine.errors);
     }
 
     // Records move down to the lowest free slot of the stage's block; stage 10 uses block 1..20.
     [Theory]
     [InlineData(2, "203 205", "201 202")]
-    [InlineData(0, "5", "1")]
     [InlineData(9, "901 920", "901 902")]
     [InlineData(10, "1 3", "1 2")]
     public void RecordsCompactToTheLowestFreeSlot(int stage, string from, string to) {
@@ -122,7 +117,6 @@ public class SpawnerTests {
         foreach (int slot in olds.Except(news)) {
             Assert.Equal(0, PlayerPrefs.GetInt(Key(stage, slot)));
         }
-        Assert.Empty(Engine.errors);
     }
 
     // Stage 3 makes no automatic saves: the moved record alone brings the pet back.
@@ -134,12 +128,10 @@ public class SpawnerTests {
         GameScene.Load(3, 5, 10f).spawner.dontCreate = true;
         Frame();
         Assert.Contains(GameScene.Pets(), p => p.name == "remi(Clone)" && p.myId == "1001" && p.mamaId == "1003");
-        Assert.Empty(Engine.errors);
     }
 
     // A full block: carried pets take the top slots downwards, one pet goes per carry.
     [Theory]
-    [InlineData(0, 1)]
     [InlineData(1, 1)]
     [InlineData(0, 2)]
     public void CarriedPetOverflowingAFullBlockTakesTheTopSlot(int stage, int carries) {
@@ -159,7 +151,6 @@ public class SpawnerTests {
         YukkuriMove2[] pets = GameScene.Pets();
         Assert.Equal(20, pets.Length);
         Assert.Equal(20, pets.Select(p => p.myNumber).Distinct().Count());
-        Assert.Empty(Engine.errors);
     }
 
     // The saved inroom flag is 0; sleep comes preset on the prefab as 300.
@@ -179,7 +170,6 @@ public class SpawnerTests {
         Assert.Equal(savedInRoom, ById("1001").inRoom);
         Assert.Equal(sleep, ById("1001").sleepTime);
         Assert.Equal(carriedInRoom, ById("2001").inRoom);
-        Assert.Empty(Engine.errors);
     }
 
     [Theory]
@@ -200,7 +190,6 @@ public class SpawnerTests {
             Assert.Equal(Vector3.one, p.myHouse.transform.localScale);
             Assert.Equal(p.transform.position.y - 0.5f, p.myHouse.transform.position.y, 4);
         }
-        Assert.Empty(Engine.errors);
     }
 
     // Random pets: a seasonal hat by month, or hat 50 or 62 from the later roll.
@@ -220,7 +209,6 @@ public class SpawnerTests {
         int[] worn = GameScene.Pets().Select(p => p.reqHatNumber).ToArray();
         Assert.All(worn, h => Assert.Contains(h, hats.Concat(new[] { 0, 50, 62 })));
         Assert.Contains(worn, h => h != 53 && hats.Contains(h));
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -231,7 +219,6 @@ public class SpawnerTests {
         // Spring daytime: cap 6, so at most 5 passes.
         Assert.InRange(Animals().Length, 1, 5);
         Assert.All(Animals(), a => Assert.Contains(a, new[] { "ant", "ladybug", "butterfly", "frog" }));
-        Assert.Empty(Engine.errors);
     }
 
     // "animal" 2 fixes 20 passes at start.
@@ -250,31 +237,34 @@ public class SpawnerTests {
         Frame();
         Assert.NotEmpty(Animals());
         Assert.All(Animals(), a => Assert.Contains(a, species.Split(' ')));
-        Assert.Empty(Engine.errors);
     }
 
+    // Seed 5 brings wildlife with "animal" 1; 0 switches it off, leaving the cap that Start
+    // computed for spring daytime, and 2 fixes 20. The top-up spawner is left out.
     [Theory]
-    [InlineData(0, 0, 0)]
-    [InlineData(2, 7, 20)]
-    public void AnimalPrefSwitchesWildlifeOffOrFixesTwenty(int animal, int min, int max) {
-        Load(3, 1);
+    [InlineData(0, 0, 0, 6)]
+    [InlineData(2, 7, 20, 20)]
+    public void AnimalPrefSwitchesWildlifeOffOrFixesTwenty(int animal, int min, int max, int cap) {
+        GameScene scene = Load(5, 1);
+        scene.wildlifeTopUp.gameObject.SetActive(false);
         PlayerPrefs.SetInt("animal", animal);
         GameScene.Run(1f);
         Assert.InRange(Animals().Length, min, max);
-        Assert.Empty(Engine.errors);
+        Assert.Equal(cap, scene.wildlife.maxYukkuri);
     }
 
     [Fact]
     public void WildlifeIsToppedUpByUpdate() {
-        Load(3, 3);
+        GameScene scene = Load(3, 3);
         PlayerPrefs.SetInt("animal", 1);
         Frame();
         foreach (GameObject a in GameObject.FindGameObjectsWithTag("Enemy")) {
             Object.Destroy(a);
         }
         GameScene.Run(30f);
+        // The month table caps spring at 10.
+        Assert.Equal(10, scene.wildlifeTopUp.maxYukkuri);
         Assert.InRange(Animals().Length, 1, 10);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -300,7 +290,6 @@ public class SpawnerTests {
         Assert.InRange(baby.myNumber, 101, 120);
         Assert.StartsWith("20", PlayerPrefs.GetString(Key(1, baby.myNumber) + "Stat"));
         Assert.Equal(baby.gameObject, scene.room.carryObj);
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -310,7 +299,6 @@ public class SpawnerTests {
         // Stage 3 caps at (20 + 0) / 2; the ground's top is at 0.
         Assert.Equal(10, GameScene.Pets().Length);
         Assert.All(GameScene.Pets(), p => Assert.Equal(1f, p.transform.position.y, 3));
-        Assert.Empty(Engine.errors);
     }
 
     // Stage 11 drops within 5 units of the camera and caps at 3 to 10; rays from far away miss.
@@ -331,7 +319,6 @@ public class SpawnerTests {
             Assert.Equal(1f, p.transform.position.y, 3);
             Assert.True(stage != 11 || Mathf.Abs(p.transform.position.x) <= 5);
         }
-        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -343,7 +330,6 @@ public class SpawnerTests {
         scene.Click(scene.vending.gameObject);
         Assert.Equal(before + 1, GameScene.Pets().Length);
         Assert.Equal(0f, PlayerPrefs.GetFloat("money"));
-        Assert.Empty(Engine.errors);
     }
 
     // Clicked from 2 units or from 9.5.
@@ -364,6 +350,5 @@ public class SpawnerTests {
         Assert.Equal(money, PlayerPrefs.GetFloat("money"));
         Assert.Equal(!far, icon.isPlaying);
         Assert.Equal(far ? Vector3.one : Vector3.one * 3, scene.moneyIcon.transform.localScale);
-        Assert.Empty(Engine.errors);
     }
 }

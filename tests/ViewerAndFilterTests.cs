@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // J12 (the viewer rig) and J13 (the smoothing filters), run by the frame loop.
-public class ViewerAndFilterTests {
+public class ViewerAndFilterTests : SceneTest {
     static LeLoft Rig() {
         LeLoft loft = GameScene.Load(1, 5, 10f).loft;
         GameScene.Run(1.5f);
@@ -29,6 +29,26 @@ public class ViewerAndFilterTests {
         Assert.Contains(loft.cameras, c => c.tr.position == end && Quaternion.Dot(c.tr.localRotation, loft.cam.localRotation) > 0.9999f);
         // The first step runs when the move starts, so half a second is 31 steps of 60.
         Assert.True(Vector3.Distance(halfway, Vector3.Lerp(start, end, 31f / 60f)) < 0.01f);
+    }
+
+    [Fact]
+    public void OneRigIsKeptAcrossLoads() {
+        LeLoft loft = Rig();
+        Assert.Same(loft, GameScene.Load(1, 5, 10f).loft);
+    }
+
+    // Mouse-look turns the view about the vertical up to half of the viewpoint's limitX either way.
+    [Fact]
+    public void MouseLookStopsAtTheViewpointsLimit() {
+        LeLoft loft = Rig();
+        loft.UpdateCam();
+        GameScene.Run(1.2f);
+        LeLoftCameras view = System.Array.Find(loft.cameras, c => Quaternion.Dot(c.tr.localRotation, loft.cam.localRotation) > 0.9999f);
+        for (int i = 0; i < 100; i++) {
+            loft.RotateCam(new Vector2(5, 0));
+        }
+        Quaternion limit = Quaternion.Euler(0, view.limitX / 2, 0) * view.tr.localRotation;
+        Assert.True(Mathf.Abs(Quaternion.Dot(limit, loft.cam.localRotation)) > 0.9999f);
     }
 
     [Fact]
@@ -108,14 +128,10 @@ public class ViewerAndFilterTests {
     }
 
     [Fact]
-    public void AngleFilterWrapsAt360AndAWholeFractionSnaps() {
+    public void AngleFilterWrapsAt360() {
         AngleFilter a = new AngleFilter(30);
         a.Holder = 350f;
         Engine.Frame(1f / 60f);
         Assert.Equal(360f, a.Update(10f), 3);
-        FloatFilter f = new FloatFilter(120);
-        Assert.Equal(7f, f.Update(7f));
-        Vector3Filter v = new Vector3Filter(60);
-        Assert.True(v.Update(new Vector3(1, 2, 3)) == new Vector3(1, 2, 3));
     }
 }

@@ -162,10 +162,19 @@ namespace UnityEngine {
             }
         }
 
+        // A step that throws ends its coroutine; the error is kept as a message's is.
         internal static void Advance(Coroutine c) {
             c.lastFrame = Time.frameCount;
-            if (!c.routine.MoveNext()) {
+            try {
+                if (!c.routine.MoveNext()) {
+                    c.done = true;
+                    return;
+                }
+            }
+            catch (System.Exception e) {
                 c.done = true;
+                errors.Add(e);
+                System.Console.Error.WriteLine(c.owner.GetType().Name + " coroutine: " + e);
                 return;
             }
             WaitForSeconds wait = c.routine.Current as WaitForSeconds;
@@ -218,6 +227,7 @@ namespace UnityEngine {
             foreach (KeyValuePair<Object, Object> pair in map) {
                 if (pair.Key is Component from) {
                     CopyFields(from, (Component)pair.Value, map);
+                    ((Component)pair.Value).Copied();
                 }
             }
             Wake(copy);

@@ -40,12 +40,6 @@ namespace UnityEngine {
             this.z = z;
         }
 
-        public Vector3(float x, float y) {
-            this.x = x;
-            this.y = y;
-            this.z = 0f;
-        }
-
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -479,13 +473,6 @@ namespace UnityEngine {
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static bool operator ==(Color x, Color y) {
-            return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
-        }
-
-        public static bool operator !=(Color x, Color y) {
-            return !(x == y);
-        }
 
         public override bool Equals(object other) {
             if (!(other is Color)) {

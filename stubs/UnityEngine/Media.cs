@@ -30,10 +30,14 @@ namespace UnityEngine {
         public void Stop() {
             playedAt = float.NegativeInfinity;
         }
+
+        internal override void Copied() {
+            Stop();
+        }
     }
 
     public class Animator : Behaviour {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void SetBool(string name, bool value) {
             parameters[name] = value;
@@ -50,6 +54,11 @@ namespace UnityEngine {
         public bool GetBool(string name) {
             object v;
             return parameters.TryGetValue(name, out v) && v is bool b && b;
+        }
+
+        // A copy starts from the original's parameters and keeps its own from then on.
+        internal override void Copied() {
+            parameters = new Dictionary<string, object>(parameters);
         }
     }
 
@@ -70,17 +79,29 @@ namespace UnityEngine {
 
     public class Renderer : Component {
         Material materialValue;
+        bool instanced;
 
         public bool enabled = true;
 
+        // Read before one is set, it is the renderer's own; a copy makes its own again.
         public Material material {
             get {
                 if (materialValue == null) {
                     materialValue = new Material();
+                    instanced = true;
                 }
                 return materialValue;
             }
-            set { materialValue = value; }
+            set {
+                materialValue = value;
+                instanced = false;
+            }
+        }
+
+        internal override void Copied() {
+            if (instanced) {
+                materialValue = null;
+            }
         }
     }
 

@@ -30,10 +30,6 @@ namespace UnityEngine {
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o) {
-            return o != null;
-        }
-
         public override bool Equals(object other) {
             return other is Object o ? this == o : (other == null && this == null);
         }
@@ -178,6 +174,10 @@ namespace UnityEngine {
 
     public class Component : Object {
         internal GameObject go;
+
+        // Called on a copy that Instantiate made, once its fields hold the original's values.
+        internal virtual void Copied() {
+        }
 
         public GameObject gameObject {
             get { return go; }

@@ -50,12 +50,7 @@ namespace UnityEngine {
 
     public struct RaycastHit {
         public Vector3 point;
-        public float distance;
         public Collider collider;
-
-        public Transform transform {
-            get { return collider == null ? null : collider.transform; }
-        }
     }
 
     public struct LayerMask {
@@ -84,7 +79,6 @@ namespace UnityEngine {
 
     public enum CollisionDetectionMode {
         Discrete,
-        Continuous,
         ContinuousDynamic
     }
 
@@ -98,6 +92,12 @@ namespace UnityEngine {
         public bool isKinematic;
         public RigidbodyConstraints constraints;
         public CollisionDetectionMode collisionDetectionMode;
+
+        // The engine keeps no motion in a prefab or a copy.
+        internal override void Copied() {
+            velocity = Vector3.zero;
+            angularVelocity = Vector3.zero;
+        }
 
         public void AddForce(Vector3 force) {
             velocity += force * (Time.fixedDeltaTime / mass);
@@ -153,7 +153,6 @@ namespace UnityEngine {
                 if (Enter(origin - go.transform.position, direction, half, out distance) && distance <= best) {
                     best = distance;
                     hit.collider = c;
-                    hit.distance = distance;
                     hit.point = origin + direction * distance;
                 }
             }
