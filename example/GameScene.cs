@@ -93,6 +93,11 @@ public class GameScene {
         return pets.ToArray();
     }
 
+    // The key the scripts save a pet under: the stage right-aligned to 2, the slot to 3.
+    public static string SaveKey(int stage, int slot) {
+        return "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", slot);
+    }
+
     // A field the engine fills from the scene file, private ones too.
     public static void SetField(object target, string field, object value) {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);

@@ -20,7 +20,7 @@ public static class Program {
         GameScene.Run(7f);
         Print("pets", GameScene.Pets().Length);
         YukkuriMove2 pet = GameScene.Pets()[0];
-        string key = "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", pet.myNumber);
+        string key = GameScene.SaveKey(stage, pet.myNumber);
         Print("slot of " + pet.name, pet.myNumber);
         Print("Stat", "'" + PlayerPrefs.GetString(key + "Stat") + "'");
         Print("Id", "'" + PlayerPrefs.GetString(key + "Id") + "'");
@@ -147,7 +147,7 @@ public static class Program {
 
         Step("An explicit save into stage 8's slots, as moving a pet there does");
         pet.SaveSystem(8);
-        Print(pet.name + " slot", pet.myNumber + ", record '" + PlayerPrefs.GetString("yukkuri 8" + string.Format("{0, 3}", pet.myNumber) + "Stat") + "'");
+        Print(pet.name + " slot", pet.myNumber + ", record '" + PlayerPrefs.GetString(GameScene.SaveKey(8, pet.myNumber) + "Stat") + "'");
 
         Step("Save and reload");
         int before = GameScene.Pets().Length;
@@ -176,7 +176,7 @@ public static class Program {
         Step("A pet dies");
         pet = GameScene.Pets()[0];
         pet.DeleteData(0);
-        Print(pet.name + " slot", PlayerPrefs.GetInt("yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", pet.myNumber)) + ", tag " + pet.tag);
+        Print(pet.name + " slot", PlayerPrefs.GetInt(GameScene.SaveKey(stage, pet.myNumber)) + ", tag " + pet.tag);
         Engine.Quit();
         Print("script errors", Engine.errors.Count);
         // A script error fails the run.

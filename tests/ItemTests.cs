@@ -7,11 +7,9 @@ public class ItemTests : SceneTest {
 
     // A fresh scene; wait is past the items' one second start delay.
     static GameScene Load(int seed, float wait = 1.2f) {
-        PlayerPrefs.DeleteAll();
-        Random.InitState(seed);
         Input.SetMouseButton(0, false);
         Input.SetMouseButton(1, false);
-        GameScene scene = GameScene.Load(1, 5, 10f);
+        GameScene scene = NewScene(seed);
         GameScene.Run(wait);
         return scene;
     }

@@ -4,9 +4,7 @@ using Xunit;
 // J6 to J10: a pet's life, its saves and family, births, droppings and the player's hand.
 public class PetTests : SceneTest {
     static GameScene Load(int seed) {
-        PlayerPrefs.DeleteAll();
-        Random.InitState(seed);
-        GameScene scene = GameScene.Load(1, 5, 10f);
+        GameScene scene = NewScene(seed);
         GameScene.Run(0.5f);
         return scene;
     }
@@ -20,10 +18,6 @@ public class PetTests : SceneTest {
 
     static Transform Part(YukkuriMove2 pet, string name) {
         return pet.transform.Find("Yukkuri").Find(name);
-    }
-
-    static string Key(int slot) {
-        return "yukkuri" + string.Format("{0, 2}", 1) + string.Format("{0, 3}", slot);
     }
 
     [Fact]
@@ -81,15 +75,15 @@ public class PetTests : SceneTest {
         Assert.True(pets.Length >= 2);
         foreach (YukkuriMove2 pet in pets) {
             Assert.InRange(pet.myNumber, 101, 120);
-            Assert.Equal(1, PlayerPrefs.GetInt(Key(pet.myNumber)));
-            Assert.Equal(45, PlayerPrefs.GetString(Key(pet.myNumber) + "Stat").Length);
-            Assert.StartsWith(pet.myId, PlayerPrefs.GetString(Key(pet.myNumber) + "Id"));
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(1, pet.myNumber)));
+            Assert.Equal(45, PlayerPrefs.GetString(GameScene.SaveKey(1, pet.myNumber) + "Stat").Length);
+            Assert.StartsWith(pet.myId, PlayerPrefs.GetString(GameScene.SaveKey(1, pet.myNumber) + "Id"));
         }
         YukkuriMove2 dead = pets[0], partner = pets[1];
         partner.myKoibito = dead.gameObject;
         partner.koibitoId = dead.myId;
         dead.DeleteData(0);
-        Assert.Equal(0, PlayerPrefs.GetInt(Key(dead.myNumber)));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameScene.SaveKey(1, dead.myNumber)));
         Assert.Equal("YukkuriBaby", dead.tag);
         Assert.Null(partner.myKoibito);
         Assert.Equal("   0", partner.koibitoId);
@@ -144,7 +138,7 @@ public class PetTests : SceneTest {
         Assert.Equal("Yukkuri", baby.tag);
         Assert.False(baby.iamBaby);
         Assert.Equal(mother.myType + 1, baby.reqHatNumber);
-        Assert.Equal(1, PlayerPrefs.GetInt(Key(baby.myNumber)));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(1, baby.myNumber)));
         Assert.Null(mother.myPlantBaby);
     }
 

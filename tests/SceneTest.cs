@@ -7,6 +7,13 @@ public abstract class SceneTest : System.IDisposable {
         Engine.errors.Clear();
     }
 
+    // A fresh save, a seeded roll and a new scene; Start runs in the first frame.
+    protected static GameScene NewScene(int seed, int stage = 1, int month = 5, float hour = 10f) {
+        PlayerPrefs.DeleteAll();
+        Random.InitState(seed);
+        return GameScene.Load(stage, month, hour);
+    }
+
     public void Dispose() {
         Assert.Empty(Engine.errors);
     }

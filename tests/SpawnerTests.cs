@@ -14,17 +14,6 @@ public class SpawnerTests : SceneTest {
         return string.Concat(Enumerable.Range(first, 13));
     }
 
-    static string Key(int stage, int slot) {
-        return "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", slot);
-    }
-
-    // A fresh save and scene; Start runs in the first frame.
-    static GameScene Load(int seed, int stage, int month = 5, float hour = 10f) {
-        PlayerPrefs.DeleteAll();
-        Random.InitState(seed);
-        return GameScene.Load(stage, month, hour);
-    }
-
     static void Frame() {
         Engine.Frame(GameScene.FrameTime);
     }
@@ -46,18 +35,18 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void J1_StageFillsFromSaveCarryAndTopUp() {
-        Load(1, 1);
-        Save(Key(1, 105), Stat, Ids(1001));
+        NewScene(1, 1);
+        Save(GameScene.SaveKey(1, 105), Stat, Ids(1001));
         Save("Carry  6", PachuStat, Ids(2001));
         Frame();
         YukkuriMove2 saved = ById("1001");
         Assert.Equal("remi(Clone)", saved.name);
         Assert.Equal(101, saved.myNumber);
-        Assert.Equal(0, PlayerPrefs.GetInt(Key(1, 105)));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameScene.SaveKey(1, 105)));
         YukkuriMove2 carried = ById("2001");
         Assert.Equal("pachu(Clone)", carried.name);
         Assert.Equal(102, carried.myNumber);
-        Assert.Equal(1, PlayerPrefs.GetInt(Key(1, 102)));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(1, 102)));
         Assert.Equal(0, PlayerPrefs.GetInt("Carry  6"));
         // Random pets top up to minYukkuri 3 .. maxYukkuri - 1.
         Assert.InRange(GameScene.Pets().Length, 3, 5);
@@ -65,8 +54,8 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void ResetWipesTheSaveBeforeRestoring() {
-        GameScene scene = Load(1, 1);
-        Save(Key(1, 101), Stat, Ids(1001));
+        GameScene scene = NewScene(1, 1);
+        Save(GameScene.SaveKey(1, 101), Stat, Ids(1001));
         Save("Plant 1101", Stat, Ids(1001));
         PlayerPrefs.SetFloat("money", 300);
         scene.spawner.reset = true;
@@ -80,8 +69,8 @@ public class SpawnerTests : SceneTest {
     [InlineData(false)]
     [InlineData(true)]
     public void StatAndIdRecordsAreReadBackByPosition(bool carried) {
-        Load(2, 1);
-        Save(carried ? "Carry  1" : Key(1, 101), Stat, Ids(1001), 0.7f);
+        NewScene(2, 1);
+        Save(carried ? "Carry  1" : GameScene.SaveKey(1, 101), Stat, Ids(1001), 0.7f);
         Frame();
         YukkuriMove2 p = ById("1001");
         Assert.Equal("remi(Clone)", p.name);
@@ -101,29 +90,29 @@ public class SpawnerTests : SceneTest {
     [InlineData(9, "901 920", "901 902")]
     [InlineData(10, "1 3", "1 2")]
     public void RecordsCompactToTheLowestFreeSlot(int stage, string from, string to) {
-        GameScene scene = Load(3, stage);
+        GameScene scene = NewScene(3, stage);
         scene.spawner.dontCreate = true;
         int[] olds = from.Split(' ').Select(int.Parse).ToArray();
         int[] news = to.Split(' ').Select(int.Parse).ToArray();
         foreach (int slot in olds) {
-            Save(Key(stage, slot), Stat, Ids(1001));
+            Save(GameScene.SaveKey(stage, slot), Stat, Ids(1001));
         }
         Frame();
         Assert.Equal(news, GameScene.Pets().Where(p => p.myId == "1001").Select(p => p.myNumber).OrderBy(n => n));
         foreach (int slot in news) {
-            Assert.Equal(1, PlayerPrefs.GetInt(Key(stage, slot)));
-            Assert.Equal(Stat, PlayerPrefs.GetString(Key(stage, slot) + "Stat"));
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(stage, slot)));
+            Assert.Equal(Stat, PlayerPrefs.GetString(GameScene.SaveKey(stage, slot) + "Stat"));
         }
         foreach (int slot in olds.Except(news)) {
-            Assert.Equal(0, PlayerPrefs.GetInt(Key(stage, slot)));
+            Assert.Equal(0, PlayerPrefs.GetInt(GameScene.SaveKey(stage, slot)));
         }
     }
 
     // Stage 3 makes no automatic saves: the moved record alone brings the pet back.
     [Fact]
     public void CompactedPetKeepsItsIdsOnTheNextVisit() {
-        Load(4, 3).spawner.dontCreate = true;
-        Save(Key(3, 303), Stat, Ids(1001));
+        NewScene(4, 3).spawner.dontCreate = true;
+        Save(GameScene.SaveKey(3, 303), Stat, Ids(1001));
         Frame();
         GameScene.Load(3, 5, 10f).spawner.dontCreate = true;
         Frame();
@@ -135,10 +124,10 @@ public class SpawnerTests : SceneTest {
     [InlineData(1, 1)]
     [InlineData(0, 2)]
     public void CarriedPetOverflowingAFullBlockTakesTheTopSlot(int stage, int carries) {
-        Load(5, stage);
+        NewScene(5, stage);
         int top = stage * 100 + 20;
         for (int slot = top - 19; slot <= top; slot++) {
-            Save(Key(stage, slot), Stat, Ids(1001));
+            Save(GameScene.SaveKey(stage, slot), Stat, Ids(1001));
         }
         for (int i = 1; i <= carries; i++) {
             Save("Carry" + string.Format("{0, 3}", i), PachuStat, Ids(i * 1000 + 1000));
@@ -146,7 +135,7 @@ public class SpawnerTests : SceneTest {
         Frame();
         for (int i = 1; i <= carries; i++) {
             Assert.Equal(top + 1 - i, ById((i * 1000 + 1000).ToString()).myNumber);
-            Assert.Equal(1, PlayerPrefs.GetInt(Key(stage, top + 1 - i)));
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(stage, top + 1 - i)));
         }
         YukkuriMove2[] pets = GameScene.Pets();
         Assert.Equal(20, pets.Length);
@@ -162,9 +151,9 @@ public class SpawnerTests : SceneTest {
     [InlineData(9, true, true, 490f)]
     [InlineData(10, false, false, 300f)]
     public void StageRulesForIndoorsAndSleep(int stage, bool savedInRoom, bool carriedInRoom, float sleep) {
-        GameScene scene = Load(6, stage);
+        GameScene scene = NewScene(6, stage);
         scene.spawn.remi.GetComponent<YukkuriMove2>().sleepTime = 300;
-        Save(Key(stage, stage < 10 ? stage * 100 + 1 : 1), Stat.Remove(5, 1).Insert(5, "0"), Ids(1001));
+        Save(GameScene.SaveKey(stage, stage < 10 ? stage * 100 + 1 : 1), Stat.Remove(5, 1).Insert(5, "0"), Ids(1001));
         Save("Carry  1", PachuStat + "0", Ids(2001));
         Frame();
         Assert.Equal(savedInRoom, ById("1001").inRoom);
@@ -176,10 +165,10 @@ public class SpawnerTests : SceneTest {
     [InlineData(3)]
     [InlineData(2)]
     public void HousesOnlyInLevel3ForPetsOfSizeAQuarterUp(int level) {
-        Load(7, 1);
+        NewScene(7, 1);
         Application.loadedLevel = level;
         for (int slot = 101; slot <= 120; slot++) {
-            Save(Key(1, slot), Stat, Ids(1001), slot % 2 == 0 ? 1f : 0.2f);
+            Save(GameScene.SaveKey(1, slot), Stat, Ids(1001), slot % 2 == 0 ? 1f : 0.2f);
         }
         Frame();
         YukkuriMove2[] housed = GameScene.Pets().Where(p => p.myHouse != null).ToArray();
@@ -201,7 +190,7 @@ public class SpawnerTests : SceneTest {
     [InlineData(9, "53 51 55 56")]
     [InlineData(12, "53 54 58")]
     public void SeasonalHatsByMonthOnRandomPets(int month, string season) {
-        GameScene scene = Load(8, 1, month);
+        GameScene scene = NewScene(8, 1, month);
         scene.spawner.minYukkuri = 60;
         scene.spawner.maxYukkuri = 61;
         Frame();
@@ -213,7 +202,7 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void J2_WildlifeAppearsAtStart() {
-        Load(5, 1);
+        NewScene(5, 1);
         PlayerPrefs.SetInt("animal", 1);
         Frame();
         // Spring daytime: cap 6, so at most 5 passes.
@@ -232,7 +221,7 @@ public class SpawnerTests : SceneTest {
     [InlineData(10, 10f, "ant dragonfly spider")]
     [InlineData(10, 22f, "ghost ant spider")]
     public void WildlifeSpeciesByMonthAndHour(int month, float hour, string species) {
-        Load(3, 1, month, hour);
+        NewScene(3, 1, month, hour);
         PlayerPrefs.SetInt("animal", 2);
         Frame();
         Assert.NotEmpty(Animals());
@@ -245,7 +234,7 @@ public class SpawnerTests : SceneTest {
     [InlineData(0, 0, 0, 6)]
     [InlineData(2, 7, 20, 20)]
     public void AnimalPrefSwitchesWildlifeOffOrFixesTwenty(int animal, int min, int max, int cap) {
-        GameScene scene = Load(5, 1);
+        GameScene scene = NewScene(5, 1);
         scene.wildlifeTopUp.gameObject.SetActive(false);
         PlayerPrefs.SetInt("animal", animal);
         GameScene.Run(1f);
@@ -255,7 +244,7 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void WildlifeIsToppedUpByUpdate() {
-        GameScene scene = Load(3, 3);
+        GameScene scene = NewScene(3, 3);
         PlayerPrefs.SetInt("animal", 1);
         Frame();
         foreach (GameObject a in GameObject.FindGameObjectsWithTag("Enemy")) {
@@ -269,7 +258,7 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void J3_FlowerBabyComesBackAndIsLiftedOff() {
-        GameScene scene = Load(3, 1);
+        GameScene scene = NewScene(3, 1);
         Save("Plant 1105", Stat, "");
         Frame();
         YukkuriMove2 baby = GameScene.Pets("YukkuriBaby").Single();
@@ -288,13 +277,13 @@ public class SpawnerTests : SceneTest {
         Assert.True(flower == null);
         Assert.Equal(0, PlayerPrefs.GetInt("Plant 1101"));
         Assert.InRange(baby.myNumber, 101, 120);
-        Assert.StartsWith("20", PlayerPrefs.GetString(Key(1, baby.myNumber) + "Stat"));
+        Assert.StartsWith("20", PlayerPrefs.GetString(GameScene.SaveKey(1, baby.myNumber) + "Stat"));
         Assert.Equal(baby.gameObject, scene.room.carryObj);
     }
 
     [Fact]
     public void J4_SeaDropsPetsOnTheGroundUpToTheCap() {
-        Load(3, 3).spawner.dontCreate = true;
+        NewScene(3, 3).spawner.dontCreate = true;
         GameScene.Run(15f);
         // Stage 3 caps at (20 + 0) / 2; the ground's top is at 0.
         Assert.Equal(10, GameScene.Pets().Length);
@@ -308,7 +297,7 @@ public class SpawnerTests : SceneTest {
     [InlineData(1, false, 0, 0)]
     [InlineData(3, true, 0, 0)]
     public void SeaDropsOnlyInSeaStagesWhereARayHits(int stage, bool far, int min, int max) {
-        GameScene scene = Load(4, stage);
+        GameScene scene = NewScene(4, stage);
         scene.spawner.dontCreate = true;
         if (far) {
             scene.room.transform.position = new Vector3(500, 1.5f, 500);
@@ -323,7 +312,7 @@ public class SpawnerTests : SceneTest {
 
     [Fact]
     public void J5_VendingMachineSellsAPetFor100() {
-        GameScene scene = Load(3, 1);
+        GameScene scene = NewScene(3, 1);
         GameScene.Run(0.1f);
         int before = GameScene.Pets().Length;
         PlayerPrefs.SetFloat("money", 100);
@@ -337,7 +326,7 @@ public class SpawnerTests : SceneTest {
     [InlineData(99f, 2f)]
     [InlineData(500f, 9.5f)]
     public void VendingWithTooLittleMoneyOrFromFarSellsNothing(float money, float distance) {
-        GameScene scene = Load(3, 1);
+        GameScene scene = NewScene(3, 1);
         AudioSource icon = scene.moneyIcon.GetComponent<AudioSource>();
         GameScene.Run(0.1f);
         int before = GameScene.Pets().Length;

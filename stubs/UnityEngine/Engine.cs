@@ -124,9 +124,13 @@ namespace UnityEngine {
                 m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value });
             }
             catch (TargetInvocationException e) {
-                errors.Add(e.InnerException);
-                System.Console.Error.WriteLine(b.GetType().Name + "." + message + ": " + e.InnerException);
+                Keep(e.InnerException, b.GetType().Name + "." + message);
             }
+        }
+
+        static void Keep(System.Exception error, string where) {
+            errors.Add(error);
+            System.Console.Error.WriteLine(where + ": " + error);
         }
 
         static MethodInfo Method(System.Type type, string name) {
@@ -173,8 +177,7 @@ namespace UnityEngine {
             }
             catch (System.Exception e) {
                 c.done = true;
-                errors.Add(e);
-                System.Console.Error.WriteLine(c.owner.GetType().Name + " coroutine: " + e);
+                Keep(e, c.owner.GetType().Name + " coroutine");
                 return;
             }
             WaitForSeconds wait = c.routine.Current as WaitForSeconds;
