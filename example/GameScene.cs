@@ -18,7 +18,6 @@ public class GameScene {
     public CreateYukkuri spawner;
     public CreateYukkuri flowerBed;
     public CreateYukkuri wildlife;
-    public CreateYukkuri wildlifeTopUp;
     public CreateYukkuri sea;
     public CreateYukkuri vending;
     public GameObject moneyIcon;
@@ -132,10 +131,6 @@ public class GameScene {
         flowerBed.transform.localScale = new Vector3(3, 1, 3);
         wildlife = Spawner("Wildlife", ground, new Vector3(-8, 0, 6), new Vector3(8, 0, 8));
         wildlife.animals = true;
-        // Sea and animals together: no wildlife at start, topped up by Update.
-        wildlifeTopUp = Spawner("WildlifeTopUp", ground, new Vector3(-8, 0, 6), new Vector3(8, 0, 8));
-        wildlifeTopUp.animals = true;
-        wildlifeTopUp.sea = true;
         sea = Spawner("SeaSpawner", ground);
         sea.sea = true;
         sea.dontCreate = true;

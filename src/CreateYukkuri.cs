@@ -542,6 +542,14 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						carry = "Carry"+string.Format("{0, 3}",i);
 						
+						// The record goes under the new slot too, for the stages that make no
+						// automatic save.
+						yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",createYukkuriNumber);
+						PlayerPrefs.SetFloat(yukkuriSaveTitle+"Taichou",PlayerPrefs.GetFloat(carry+"Taichou"));
+						PlayerPrefs.SetString(yukkuriSaveTitle+"Name",PlayerPrefs.GetString(carry+"Name"));
+						PlayerPrefs.SetString(yukkuriSaveTitle+"Stat",PlayerPrefs.GetString(carry+"Stat"));
+						PlayerPrefs.SetString(yukkuriSaveTitle+"Id",PlayerPrefs.GetString(carry+"Id"));
+						
 						yukkuriName = PlayerPrefs.GetString(carry+"Stat");
 						saveLength=yukkuriName.Length;
 						
@@ -1150,6 +1158,7 @@ public class CreateYukkuri : MonoBehaviour {
 							
 							PlayerPrefs.SetString(plantSaveTitle+"Name",PlayerPrefs.GetString(saveTitle2+"Name"));
 							PlayerPrefs.SetString(plantSaveTitle+"Stat",PlayerPrefs.GetString(saveTitle2+"Stat"));
+							PlayerPrefs.SetString(plantSaveTitle+"Id",PlayerPrefs.GetString(saveTitle2+"Id"));
 							
 							yukMove.myNumber = k2;
 							PlayerPrefs.SetInt(saveTitle2,0);
@@ -1218,8 +1227,10 @@ public class CreateYukkuri : MonoBehaviour {
 					if(saveLength>=45)
 						yukMove.sutoresu = float.Parse(yukkuriName.Substring(43,2));
 					
-					// This reads the ids from the Stat string, not from a separate Id key. The
-					// data is present only when Stat is at least 52 characters long.
+					// The ids come from the Id record, as for the pets; one shorter than 52
+					// characters leaves every id unset.
+					yukkuriName = PlayerPrefs.GetString(saveTitle2+"Id");
+					saveLength=yukkuriName.Length;
 					if(saveLength>=52){
 						yukMove.myId = yukkuriName.Substring(0,4);
 						yukMove.koibitoId = yukkuriName.Substring(4,4);
@@ -1481,6 +1492,8 @@ public class CreateYukkuri : MonoBehaviour {
 				
 			}
 			
+			//End sea
+		}
 			
 			if(animals){ 
 
@@ -1653,9 +1666,6 @@ public class CreateYukkuri : MonoBehaviour {
 				
 				//End animals
 			}
-			
-			//End sea
-		}
 		
 	}
 	

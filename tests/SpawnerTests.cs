@@ -108,11 +108,13 @@ public class SpawnerTests : SceneTest {
         }
     }
 
-    // Stage 3 makes no automatic saves: the moved record alone brings the pet back.
-    [Fact]
-    public void CompactedPetKeepsItsIdsOnTheNextVisit() {
+    // Stage 3 makes no automatic saves: the moved or carried record alone brings the pet back.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void CompactedOrCarriedPetKeepsItsIdsOnTheNextVisit(bool carried) {
         NewScene(4, 3).spawner.dontCreate = true;
-        Save(GameScene.SaveKey(3, 303), Stat, Ids(1001));
+        Save(carried ? "Carry  1" : GameScene.SaveKey(3, 303), Stat, Ids(1001));
         Frame();
         GameScene.Load(3, 5, 10f).spawner.dontCreate = true;
         Frame();
@@ -228,14 +230,13 @@ public class SpawnerTests : SceneTest {
         Assert.All(Animals(), a => Assert.Contains(a, species.Split(' ')));
     }
 
-    // Seed 5 brings wildlife with "animal" 1; 0 switches it off, leaving the cap that Start
-    // computed for spring daytime, and 2 fixes 20. The top-up spawner is left out.
+    // Seed 5 brings wildlife with "animal" 1; 0 switches it off, Update's top-up too, leaving the
+    // cap that Start computed for spring daytime, and 2 fixes 20.
     [Theory]
     [InlineData(0, 0, 0, 6)]
     [InlineData(2, 7, 20, 20)]
     public void AnimalPrefSwitchesWildlifeOffOrFixesTwenty(int animal, int min, int max, int cap) {
         GameScene scene = NewScene(5, 1);
-        scene.wildlifeTopUp.gameObject.SetActive(false);
         PlayerPrefs.SetInt("animal", animal);
         GameScene.Run(1f);
         Assert.InRange(Animals().Length, min, max);
@@ -252,7 +253,7 @@ public class SpawnerTests : SceneTest {
         }
         GameScene.Run(30f);
         // The month table caps spring at 10.
-        Assert.Equal(10, scene.wildlifeTopUp.maxYukkuri);
+        Assert.Equal(10, scene.wildlife.maxYukkuri);
         Assert.InRange(Animals().Length, 1, 10);
     }
 
