@@ -56,6 +56,7 @@ public class LeLoft : MonoBehaviour {
     //position transition
     public float transitionDuration = 1f;
     private float transitionTimer;
+    private Coroutine translating, rotating;
     public AnimationCurve myCurve;
 
     //mouse interaction
@@ -114,11 +115,11 @@ public class LeLoft : MonoBehaviour {
         if (clampInDegrees.x < 360)
             _mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-        var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
-        cam.localRotation = xRotation;
-
         if (clampInDegrees.y < 360)
             _mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
+
+        var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
+        cam.localRotation = xRotation;
 
         //main cam transform rotation
         cam.localRotation *= targetOrientation;
@@ -157,10 +158,12 @@ public class LeLoft : MonoBehaviour {
         }
 
         #region position
-        // Halts a move still in progress, so the new move starts from the current pose.
-        StopAllCoroutines();
-        StartCoroutine(Translate(cameras[currentCam].tr));
-        StartCoroutine(Rotate(cameras[currentCam].tr));
+        // Halts a move still in progress, so the new move starts from the current pose. A setup
+        // flash runs on.
+        if (translating != null) StopCoroutine(translating);
+        if (rotating != null) StopCoroutine(rotating);
+        translating = StartCoroutine(Translate(cameras[currentCam].tr));
+        rotating = StartCoroutine(Rotate(cameras[currentCam].tr));
         #endregion
     }
 

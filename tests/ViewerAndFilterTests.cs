@@ -84,6 +84,14 @@ public class ViewerAndFilterTests : SceneTest {
         Assert.False(loft.flashObject.activeSelf);
         GameScene.Run(1f);
         Assert.Equal(!firstActive, loft.setups[0].activeSelf);
+
+        // A viewpoint switch during the flash lets it finish.
+        loft.UpdateSetup();
+        GameScene.Run(0.05f);
+        loft.UpdateCam();
+        GameScene.Run(1.5f);
+        Assert.False(loft.flashObject.activeSelf);
+        Assert.Equal(firstActive, loft.setups[0].activeSelf);
     }
 
     [Fact]

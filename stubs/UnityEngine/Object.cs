@@ -217,12 +217,8 @@ namespace UnityEngine {
             return c;
         }
 
-        public void StopAllCoroutines() {
-            foreach (Coroutine c in Engine.coroutines) {
-                if (c.owner == this) {
-                    c.done = true;
-                }
-            }
+        public void StopCoroutine(Coroutine routine) {
+            routine.done = true;
         }
     }
 
