@@ -176,6 +176,7 @@ public class MoveLimitter : MonoBehaviour
                     {
                         myRigid.AddForce(transform.forward * -15);
                     }
+                    targetTime -= Time.deltaTime;
                     if (targetTime <= 0)
                     {
                         targetTime = Random.Range(5.0f, 10.0f);
@@ -183,10 +184,9 @@ public class MoveLimitter : MonoBehaviour
                         // and z. The y value adds the current height to the position's own y.
                         randomTargetPos = transform.position + new Vector3(Random.Range(-10.0f, 10.0f), transform.position.y, Random.Range(-10.0f, 10.0f));
                     }
-                    // The rotation aims at the wander point as a direction from the world origin,
-                    // not from this object's position. Each frame turns it 0.6 * deltaTime of the
-                    // way there.
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(randomTargetPos), Time.deltaTime * 0.6f);
+                    // The rotation aims from this object's position at the wander point. Each frame
+                    // turns it 0.6 * deltaTime of the way there.
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(randomTargetPos - transform.position), Time.deltaTime * 0.6f);
                 }
             }
         }
@@ -599,7 +599,7 @@ public class MoveLimitter : MonoBehaviour
     {
         if (food)
         {
-            if (transform.localScale.x > 9.585495E+09f)
+            if (startTime <= 0)
             {
                 if ((transform.localScale.x >= 0.14f)
                     && col.gameObject.tag == "Yukkuri")

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +53,21 @@ public class ItemTests : SceneTest {
         Engine.Frame(Dt);
         Assert.True(scene.toy == null);
         Assert.Equal(10f, PlayerPrefs.GetFloat("money"));
+    }
+
+    // Food resting against a pet: a hungry one takes it into the mouth, a full one claims it.
+    [Theory]
+    [InlineData(200f)]
+    [InlineData(900f)]
+    public void FoodLeaningOnAPetIsEatenOrClaimed(float hunger) {
+        GameScene scene = Load(10);
+        YukkuriMove2 pet = Eater(scene);
+        pet.kuufukuTime = hunger;
+        pet.seikaku = 60;
+        pet.foodSearchTime = 5;
+        scene.food.gameObject.SendMessage("OnCollisionStay", new Collision(pet.gameObject));
+        Assert.Equal(hunger <= 400, scene.food.transform.parent == pet.bero);
+        Assert.Equal(hunger > 400, pet.myTakara == scene.food.gameObject);
     }
 
     [Fact]
@@ -171,6 +187,20 @@ public class ItemTests : SceneTest {
         Vector3 forward = wanderer.transform.forward;
         Engine.Frame(Dt);
         Near(v - forward * 15 * Time.fixedDeltaTime, body.velocity);
+    }
+
+    // A wanderer turns toward a point within 10 units of it, and picks a new one every 5 to 10 s.
+    [Fact]
+    public void WandererTurnsToANewPointNearItEveryFewSeconds() {
+        GameScene scene = Load(11);
+        MoveLimitter wanderer = scene.wanderer;
+        FieldInfo point = typeof(MoveLimitter).GetField("randomTargetPos", BindingFlags.Instance | BindingFlags.NonPublic);
+        scene.Click(wanderer.gameObject);
+        Vector3 first = (Vector3)point.GetValue(wanderer);
+        GameScene.Run(4.9f);
+        Near((first - wanderer.transform.position).normalized, wanderer.transform.forward, 0.2f);
+        GameScene.Run(5.2f);
+        Assert.NotEqual(first, (Vector3)point.GetValue(wanderer));
     }
 
     [Fact]
