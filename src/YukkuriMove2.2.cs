@@ -27,7 +27,9 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					if(myNumber == 0){
 
 						int yukkuriNumber = 1;
-						int maxNumber = 0;
+						// Stage 0 and stages from 10 up use slots 1..20, the block that loading
+						// reads for them.
+						int maxNumber = 20;
 						int minNumber = 1;
 						if(saveScene != 0){
 							// Slot numbers are saveScene*100 + 1..20, e.g. saveScene 8 gives

@@ -490,10 +490,11 @@ public partial class YukkuriMove2 : MonoBehaviour
             runTime += Time.deltaTime;
             if (targetObj != null)
             {
-                // Creatures, balls and the camera are handled in the else branch. Everything else
-                // is simply aimed at.
+                // Creatures, balls, doorways and the camera are handled in the else branch.
+                // Everything else is simply aimed at.
                 if (targetObj.tag != "Yukkuri"
                     && targetObj.tag != "Ball"
+                    && targetObj.tag != "Genkan"
                     && targetObj != Camera.main.gameObject)
                 {
                     targetPos = targetObj.transform.position;

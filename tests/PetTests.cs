@@ -89,6 +89,18 @@ public class PetTests : SceneTest {
         Assert.Equal("   0", partner.koibitoId);
     }
 
+    // Stages from 10 up save into slots 1..20, the block that loading reads for them.
+    [Fact]
+    public void PetsOnStageTwelveSaveIntoTheFirstBlock() {
+        NewScene(5, 12);
+        GameScene.Run(7f);
+        Assert.NotEmpty(GameScene.Pets());
+        foreach (YukkuriMove2 pet in GameScene.Pets()) {
+            Assert.InRange(pet.myNumber, 1, 20);
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.SaveKey(12, pet.myNumber)));
+        }
+    }
+
     [Fact]
     public void AnExplicitSaveClaimsASlotEvenInAFullGroup() {
         GameScene scene = Load(6);
@@ -214,6 +226,22 @@ public class PetTests : SceneTest {
         Assert.True(pet.healthTime <= health - 3);
         Assert.Same(Camera.main.gameObject, mother.uramiObj);
         Assert.True(mother.ikariTime > 9.9f);
+    }
+
+    // Type 10 and up aim at a doorway on their own height, so they turn without tilting.
+    [Fact]
+    public void ADoorwayIsAimedAtOnTheirOwnHeight() {
+        GameScene scene = Load(14);
+        YukkuriMove2 pet = Spawn(scene.spawn.chirno, new Vector3(-1, 0.2f, 0));
+        GameObject door = new GameObject("Genkan");
+        door.tag = "Genkan";
+        door.transform.position = pet.transform.position + new Vector3(3, 3, 0);
+        pet.kuufukuTime = 900;
+        pet.unkoTime = 0;
+        pet.targetObj = door;
+        GameScene.Run(1f);
+        Assert.Same(door, pet.targetObj);
+        Assert.True(pet.transform.forward.x > 0.99f, "forward " + pet.transform.forward);
     }
 
     // Anger by personality band: 25 or less +60, 50 or less +30, above that none.
