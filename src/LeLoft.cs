@@ -88,8 +88,7 @@ public class LeLoft : MonoBehaviour {
 
         //intialize mouse look
         clampInDegrees = new Vector2(cameras[0].limitX, cameras[0].limitY);
-        Transform TheCameraTransform = cameras[currentCam].tr;
-        targetDirection = TheCameraTransform.localRotation.eulerAngles;
+        targetDirection = cameras[currentCam].tr.localRotation.eulerAngles;
         _mouseAbsolute = new Vector2();
         _smoothMouse = new Vector2();
     }
@@ -236,8 +235,7 @@ public class LeLoft : MonoBehaviour {
         //update limits
         clampInDegrees = new Vector2(cameras[currentCam].limitX, cameras[currentCam].limitY);
         //intialize mouse look
-        Transform TheCameraTransform = cameras[currentCam].tr;
-        targetDirection = TheCameraTransform.localRotation.eulerAngles;
+        targetDirection = cameras[currentCam].tr.localRotation.eulerAngles;
         _mouseAbsolute = new Vector2();
         _smoothMouse = new Vector2();
 
