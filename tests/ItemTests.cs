@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J11: items, food, hearts, cars, clicks and triggers, run through the scene's frame loop.
+// Items, food, hearts, cars, clicks and triggers, run through the scene's frame loop.
 public class ItemTests : SceneTest {
     const float Dt = GameScene.FrameTime;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J6 to J10: a pet's life, its saves and family, births, droppings and the player's hand.
+// A pet's life, its saves and family, births, droppings and the player's hand.
 public class PetTests : SceneTest {
     static GameScene Load(int seed) {
         GameScene scene = NewScene(seed);

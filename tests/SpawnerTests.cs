@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J1 to J5: CreateYukkuri filling a stage, wildlife, flower babies, sea drops, vending.
+// CreateYukkuri filling a stage, wildlife, flower babies, sea drops, vending.
 public class SpawnerTests : SceneTest {
     // A 45-character Stat with a distinct value per field; species 20 is remi.
     const string Stat = "20" + " 77" + "1" + "1" + "345" + " 4" + "6789" + "1234" + "56" + "11" + "52" + " 7" + "3"
@@ -34,7 +34,7 @@ public class SpawnerTests : SceneTest {
     }
 
     [Fact]
-    public void J1_StageFillsFromSaveCarryAndTopUp() {
+    public void StageFillsFromSaveCarryAndTopUp() {
         NewScene(1, 1);
         Save(GameScene.SaveKey(1, 105), Stat, Ids(1001));
         Save("Carry  6", PachuStat, Ids(2001));
@@ -203,7 +203,7 @@ public class SpawnerTests : SceneTest {
     }
 
     [Fact]
-    public void J2_WildlifeAppearsAtStart() {
+    public void WildlifeAppearsAtStart() {
         NewScene(5, 1);
         PlayerPrefs.SetInt("animal", 1);
         Frame();
@@ -258,7 +258,7 @@ public class SpawnerTests : SceneTest {
     }
 
     [Fact]
-    public void J3_FlowerBabyComesBackAndIsLiftedOff() {
+    public void FlowerBabyComesBackAndIsLiftedOff() {
         GameScene scene = NewScene(3, 1);
         Save("Plant 1105", Stat, "");
         Frame();
@@ -283,7 +283,7 @@ public class SpawnerTests : SceneTest {
     }
 
     [Fact]
-    public void J4_SeaDropsPetsOnTheGroundUpToTheCap() {
+    public void SeaDropsPetsOnTheGroundUpToTheCap() {
         NewScene(3, 3).spawner.dontCreate = true;
         GameScene.Run(15f);
         // Stage 3 caps at (20 + 0) / 2; the ground's top is at 0.
@@ -312,7 +312,7 @@ public class SpawnerTests : SceneTest {
     }
 
     [Fact]
-    public void J5_VendingMachineSellsAPetFor100() {
+    public void VendingMachineSellsAPetFor100() {
         GameScene scene = NewScene(3, 1);
         GameScene.Run(0.1f);
         int before = GameScene.Pets().Length;

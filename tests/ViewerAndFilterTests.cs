@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J12 (the viewer rig) and J13 (the smoothing filters), run by the frame loop.
+// The viewer rig and the smoothing filters, run by the frame loop.
 public class ViewerAndFilterTests : SceneTest {
     static LeLoft Rig() {
         LeLoft loft = GameScene.Load(1, 5, 10f).loft;
