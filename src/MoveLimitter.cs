@@ -145,7 +145,7 @@ public class MoveLimitter : MonoBehaviour
                         // maxTime.
                         if (myAmmo != null && ammoTime <= 0)
                         {
-                            GameObject obj3 = Instantiate(myAmmo, transform.position + (transform.forward * 0.3f), transform.rotation) as GameObject;
+                            GameObject obj3 = Instantiate(myAmmo, transform.position + (transform.forward * 0.3f), transform.rotation);
                             // Shots are scaled to 0.1 and launched forward at a speed of 10. They
                             // spawn 0.3 units ahead so they do not start inside this object's
                             // collider.
@@ -585,7 +585,7 @@ public class MoveLimitter : MonoBehaviour
                         // previous sphere has been destroyed.
                         if (sphere == null)
                         {
-                            sphere = Instantiate(kyoufuObj, transform.position, transform.rotation) as GameObject;
+                            sphere = Instantiate(kyoufuObj, transform.position, transform.rotation);
                             sphere.tag = "Mezamashi";
                             sphere.GetComponent<DestroySphere>().limitSize = 30;
                             sphere.GetComponent<DestroySphere>().myMaster = gameObject;
@@ -792,7 +792,7 @@ public class MoveLimitter : MonoBehaviour
                             {
                                 if (sphere == null)
                                 {
-                                    sphere = Instantiate(kyoufuObj, transform.position, transform.rotation) as GameObject;
+                                    sphere = Instantiate(kyoufuObj, transform.position, transform.rotation);
                                     sphere.tag = "Mezamashi";
                                     sphere.GetComponent<DestroySphere>().limitSize = 30;
                                     sphere.GetComponent<DestroySphere>().myMaster = gameObject;
@@ -1263,7 +1263,7 @@ public class MoveLimitter : MonoBehaviour
             if (!noSale)
             {
                 PlayerPrefs.SetFloat("money", PlayerPrefs.GetFloat("money") + 10);
-                (Instantiate(Camera.main.transform.GetComponent<YukkuriSpawn>().DeathSound01, transform.position, transform.rotation) as GameObject).transform.position = transform.position;
+                Instantiate(Camera.main.transform.GetComponent<YukkuriSpawn>().DeathSound01, transform.position, transform.rotation).transform.position = transform.position;
                 Destroy(gameObject);
             }
         }
