@@ -145,12 +145,12 @@ public class MoveLimitter : MonoBehaviour
                         // maxTime.
                         if (myAmmo != null && ammoTime <= 0)
                         {
-                            GameObject obj3 = Instantiate(myAmmo, transform.position + (transform.forward * 0.3f), transform.rotation);
+                            GameObject shot = Instantiate(myAmmo, transform.position + (transform.forward * 0.3f), transform.rotation);
                             // Shots are scaled to 0.1 and launched forward at a speed of 10. They
                             // spawn 0.3 units ahead so they do not start inside this object's
                             // collider.
-                            obj3.transform.localScale = Vector3.one * 0.1f;
-                            obj3.GetComponent<Rigidbody>().velocity = (transform.forward * 10);
+                            shot.transform.localScale = Vector3.one * 0.1f;
+                            shot.GetComponent<Rigidbody>().velocity = (transform.forward * 10);
                             ammoTime = Random.Range(minTime, maxTime);
                         }
                         if (ammoTime > 0)
