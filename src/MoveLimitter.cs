@@ -163,10 +163,6 @@ public class MoveLimitter : MonoBehaviour
                         pos.y = transform.position.y;
                         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(pos - transform.position), Time.deltaTime * 1);
                     }
-                    else
-                    {
-
-                    }
                 }
                 else
                 {
