@@ -248,23 +248,23 @@ public class CreateYukkuri : MonoBehaviour {
 						// Saved species codes are 0 to 5, 10, 20 and 21. These codes are not the
 						// same as the random-spawn indices further down.
 						if(yukkuriNumber==0){
-							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==1){
-							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==2){
-							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==3){
-							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==4){
-							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==5){
-							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==10){
-							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==20){
-							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==21){
-							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}
 						// Any other code leaves yukkuri4 holding the previous pet or null, so an
 						// unknown code would either reconfigure the last pet or throw here.
@@ -455,10 +455,10 @@ public class CreateYukkuri : MonoBehaviour {
 							
 							if(yukMove.taichou>=0.25f&&Random.Range(0,2)==0){
 								if(Random.Range(0,2)==0){
-									yukMove.myHouse = Instantiate(ySpawn.house01Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0)) as GameObject;
+									yukMove.myHouse = Instantiate(ySpawn.house01Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
 									yukMove.myHouse.transform.localScale = Vector3.one*yukMove.taichou;
 								}else{
-									yukMove.myHouse = Instantiate(ySpawn.house02Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0)) as GameObject;
+									yukMove.myHouse = Instantiate(ySpawn.house02Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
 									yukMove.myHouse.transform.localScale = Vector3.one*yukMove.taichou;
 									
 								}
@@ -557,23 +557,23 @@ public class CreateYukkuri : MonoBehaviour {
 							yukkuriNumber=int.Parse(yukkuriName.Substring(0,2));
 						
 						if(yukkuriNumber==0){
-							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==1){
-							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==2){
-							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==3){
-							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==4){
-							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==5){
-							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==10){
-							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==20){
-							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==21){
-							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}
 						yukMove = yukkuri4.GetComponent<YukkuriMove2>();
 						yukMove.myNumber = createYukkuriNumber;
@@ -731,23 +731,23 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 
 							if(yukkuriNumber==0){
-								yukkuri4 = Instantiate(ySpawn.reimu,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.reimu,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==1){
-								yukkuri4 = Instantiate(ySpawn.marisa,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.marisa,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==2){
-								yukkuri4 = Instantiate(ySpawn.alice,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.alice,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==3){
-								yukkuri4 = Instantiate(ySpawn.pachu,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.pachu,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==4){
-								yukkuri4 = Instantiate(ySpawn.chirno,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.chirno,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==5){
-								yukkuri4 = Instantiate(ySpawn.remi,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.remi,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==6){
-								yukkuri4 = Instantiate(ySpawn.fran,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.fran,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==7){
-								yukkuri4 = Instantiate(ySpawn.myon,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.myon,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==8){
-								yukkuri4 = Instantiate(ySpawn.sakuya,un3,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri4 = Instantiate(ySpawn.sakuya,un3,Quaternion.Euler(0,Random.Range(0,360),0));
 							}
 							
 							// There is a 1 in 6 chance of a seasonal hat picked by month. The
@@ -906,102 +906,102 @@ public class CreateYukkuri : MonoBehaviour {
 							if(cycleMonth <= 1 || cycleMonth == 12){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,3)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth == 2){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=3&&cycleMonth<=6){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									// The else-if chain makes fresh rolls at each step, so the
 									// later species are rarer. Each branch can be reached only
 									// when all earlier rolls have failed.
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=7&&cycleMonth<=8){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=9&&cycleMonth <= 10){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth == 11){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,3)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}
@@ -1094,23 +1094,23 @@ public class CreateYukkuri : MonoBehaviour {
 						yukkuriNumber=int.Parse(yukkuriName.Substring(0,2));
 					
 					if(yukkuriNumber==0){
-						yukkuri = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==1){
-						yukkuri = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==2){
-						yukkuri = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==3){
-						yukkuri = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==4){
-						yukkuri = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==5){
-						yukkuri = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==10){
-						yukkuri = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==20){
-						yukkuri = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}else if(yukkuriNumber==21){
-						yukkuri = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+						yukkuri = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 					}
 					
 					// Retagging as "YukkuriBaby" keeps babies out of every "Yukkuri" count in this
@@ -1258,7 +1258,7 @@ public class CreateYukkuri : MonoBehaviour {
 					
 					// The flower is placed at a random point within this object's x and z scale.
 					// The baby sits on the flower's first child.
-					flower = Instantiate(ySpawn.yukkuriFlower,transform.position +(Vector3.right*Random.Range(-transform.localScale.x/2,transform.localScale.x/2) ) +(Vector3.forward*Random.Range(-transform.localScale.z/2,transform.localScale.z/2) ) ,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+					flower = Instantiate(ySpawn.yukkuriFlower,transform.position +(Vector3.right*Random.Range(-transform.localScale.x/2,transform.localScale.x/2) ) +(Vector3.forward*Random.Range(-transform.localScale.z/2,transform.localScale.z/2) ) ,Quaternion.Euler(0,Random.Range(0,360),0));
 					
 					
 					flower.GetComponent<YukkuriFlower>().saveTitle=saveTitle;
@@ -1334,23 +1334,23 @@ public class CreateYukkuri : MonoBehaviour {
 								hoge = Random.Range(0,9);
 							}
 							if(hoge==0){
-								yukkuri = Instantiate(ySpawn.reimu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.reimu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==1){
-								yukkuri = Instantiate(ySpawn.marisa,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.marisa,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==2){
-								yukkuri = Instantiate(ySpawn.alice,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.alice,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==3){
-								yukkuri = Instantiate(ySpawn.pachu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.pachu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==4){
-								yukkuri = Instantiate(ySpawn.chirno,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.chirno,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==5){
-								yukkuri = Instantiate(ySpawn.remi,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.remi,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==6){
-								yukkuri = Instantiate(ySpawn.fran,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.fran,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==7){
-								yukkuri = Instantiate(ySpawn.myon,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.myon,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(hoge==8){
-								yukkuri = Instantiate(ySpawn.sakuya,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+								yukkuri = Instantiate(ySpawn.sakuya,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}
 							
 							// In stage 3, every sea pet gets a hat: 63, 70 to 75, or 76 to 77.
@@ -1554,99 +1554,99 @@ public class CreateYukkuri : MonoBehaviour {
 						if(month <=1||month==12){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,3)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month == 2){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=3&&month<=6){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=7&&month<=8){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=9&&month <= 10){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month == 11){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,3)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}
@@ -1708,23 +1708,23 @@ public class CreateYukkuri : MonoBehaviour {
 						}
 
 						if(yukkuriNumber==0){
-							yukkuri = Instantiate(ySpawn.reimu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.reimu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==1){
-							yukkuri = Instantiate(ySpawn.marisa,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.marisa,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==2){
-							yukkuri = Instantiate(ySpawn.alice,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.alice,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==3){
-							yukkuri = Instantiate(ySpawn.pachu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.pachu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==4){
-							yukkuri = Instantiate(ySpawn.chirno,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.chirno,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==5){
-							yukkuri = Instantiate(ySpawn.remi,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.remi,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==6){
-							yukkuri = Instantiate(ySpawn.fran,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.fran,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==7){
-							yukkuri = Instantiate(ySpawn.myon,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.myon,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==8){
-							yukkuri = Instantiate(ySpawn.sakuya,randomPos,Quaternion.Euler(0,Random.Range(0,360),0)) as GameObject;
+							yukkuri = Instantiate(ySpawn.sakuya,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}
 						
 						if(Random.Range(0,6)==1){
