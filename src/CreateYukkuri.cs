@@ -132,7 +132,7 @@ public class CreateYukkuri : MonoBehaviour {
 			GameObject yukkuri8=null;
 			
 			int yukkuriCount=0;
-			int minMun=1;
+			int minNum=1;
 			int maxNum=20;
 
 			// Each stage owns its own block of slot numbers starting at stage*100+1, so stages
@@ -173,11 +173,11 @@ public class CreateYukkuri : MonoBehaviour {
 			maxNum +=ySpawn.yukkuriPlusNumber;
 			
 			
-			minMun=loopMax;
-			// This overrides the range chosen above. The slots run from minMun to
-			// minMun+19+yukkuriPlusNumber inclusive. For stage 2 with 5 extra slots, that is 201
+			minNum=loopMax;
+			// This overrides the range chosen above. The slots run from minNum to
+			// minNum+19+yukkuriPlusNumber inclusive. For stage 2 with 5 extra slots, that is 201
 			// to 225.
-			maxNum = minMun+19+ySpawn.yukkuriPlusNumber;
+			maxNum = minNum+19+ySpawn.yukkuriPlusNumber;
 			// Only the plain pet mode restores saved and carried pets. Sea, vending and wildlife
 			// scenes skip persistence altogether.
 			if(sea==false&&vend==false&&animals==false){
@@ -200,16 +200,16 @@ public class CreateYukkuri : MonoBehaviour {
 				
 				string yukkuriName;
 				
-				minMun=loopMax;
+				minNum=loopMax;
 				
-				maxNum = minMun+19;
+				maxNum = minNum+19;
 				maxNum +=ySpawn.yukkuriPlusNumber;
 				string yukkuriSaveTitle;
 				
 				
 				// Walks every slot of this stage. A nonzero int under the bare key marks the slot
 				// as occupied.
-				for(int k=minMun ; k<=maxNum ; k++){
+				for(int k=minNum ; k<=maxNum ; k++){
 					
 					carry = "yukkuri"+twoNum+string.Format("{0, 3}",k);
 					
@@ -278,31 +278,31 @@ public class CreateYukkuri : MonoBehaviour {
 						// carry, the old key, whose values remain in PlayerPrefs.
 						int k2=0;
 						int maxNum2=k;
-						int minMun2=1;
+						int minNum2=1;
 						if(sceneNum==0){
-							minMun2 = 1;
+							minNum2 = 1;
 						}else if(sceneNum==1){
-							minMun2 = 101;
+							minNum2 = 101;
 						}else if(sceneNum==2){
-							minMun2 = 201;
+							minNum2 = 201;
 						}else if(sceneNum==3){
-							minMun2 = 301;
+							minNum2 = 301;
 						}else if(sceneNum==4){
-							minMun2 = 401;
+							minNum2 = 401;
 						}else if(sceneNum==5){
-							minMun2 = 501;
+							minNum2 = 501;
 						}else if(sceneNum==6){
-							minMun2 = 601;
+							minNum2 = 601;
 						}else if(sceneNum==7){
-							minMun2 = 701;
+							minNum2 = 701;
 						}else if(sceneNum==8){
-							minMun2 = 801;
+							minNum2 = 801;
 						}else if(sceneNum==9){
-							minMun2 = 901;
+							minNum2 = 901;
 						}
 						
 						
-						for(k2=minMun2 ; k2<maxNum2 ; k2++){
+						for(k2=minNum2 ; k2<maxNum2 ; k2++){
 							yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",k2);
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)==0){
 								
@@ -494,7 +494,7 @@ public class CreateYukkuri : MonoBehaviour {
 						// When the block is full, the carried pet takes slot maxNum, then maxNum-1
 						// and so on. The pet already in that slot is dropped and its save cleared,
 						// and one remembered top-slot pet is destroyed, latest remembered first.
-						if(createYukkuriNumber>=maxNum-minMun+1){
+						if(createYukkuriNumber>=maxNum-minNum+1){
 							
 							yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",maxNum-carryMinNum);
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)!=0){
@@ -516,7 +516,7 @@ public class CreateYukkuri : MonoBehaviour {
 						}else{
 							// Otherwise the target slot is the block start plus the live count.
 							// For example, stage 1 with 3 pets gives slot 104.
-							createYukkuriNumber=minMun-1+createYukkuriNumber+1;
+							createYukkuriNumber=minNum-1+createYukkuriNumber+1;
 						}
 						
 						// The carry flag is cleared before the pet is spawned, so a later failure
@@ -689,7 +689,7 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						GameObject spawnBase=null;
 						
-						minMun=loopMax;
+						minNum=loopMax;
 						
 						int createYukkuriNumber=GameObject.FindGameObjectsWithTag("Yukkuri").Length;
 						// Creates pets until the live count reaches plus. Nothing is created when
@@ -1041,7 +1041,7 @@ public class CreateYukkuri : MonoBehaviour {
 			
 			string twoNum = string.Format("{0, 2}", sceneNum);
 			
-			int minMun=1;
+			int minNum=1;
 			int maxNum=20;
 			int loopMax =1;
 			if(sceneNum==0){
@@ -1078,11 +1078,11 @@ public class CreateYukkuri : MonoBehaviour {
 			
 			maxNum +=ySpawn.yukkuriPlusNumber;
 			
-			minMun=loopMax;
-			maxNum = minMun+19+ySpawn.yukkuriPlusNumber;
+			minNum=loopMax;
+			maxNum = minNum+19+ySpawn.yukkuriPlusNumber;
 			string plantSaveTitle;
 			
-			for(int k=minMun ; k<=maxNum ; k++){
+			for(int k=minNum ; k<=maxNum ; k++){
 				
 				saveTitle2 = "Plant"+twoNum+string.Format("{0, 3}",k);
 				
@@ -1121,34 +1121,34 @@ public class CreateYukkuri : MonoBehaviour {
 					
 					int k2=0;
 					int maxNum2=k;
-					int minMun2=1;
+					int minNum2=1;
 					if(sceneNum==0){
-						minMun2 =1;
+						minNum2 =1;
 					}else if(sceneNum==1){
-						minMun2 =101;
+						minNum2 =101;
 					}else if(sceneNum==2){
-						minMun2 =201;
+						minNum2 =201;
 					}else if(sceneNum==3){
-						minMun2 =301;
+						minNum2 =301;
 					}else if(sceneNum==4){
-						minMun2 =401;
+						minNum2 =401;
 					}else if(sceneNum==5){
-						minMun2 =501;
+						minNum2 =501;
 					}else if(sceneNum==6){
-						minMun2 =601;
+						minNum2 =601;
 					}else if(sceneNum==7){
-						minMun2 =701;
+						minNum2 =701;
 					}else if(sceneNum==8){
-						minMun2 =801;
+						minNum2 =801;
 					}else if(sceneNum==9){
-						minMun2 =901;
+						minNum2 =901;
 					}
 					
 					// saveTitle follows the record if compaction moves it, so the flower holds the
 					// record's current key.
 					saveTitle =saveTitle2;
 					
-					for(k2=minMun2 ; k2<maxNum2 ; k2++){
+					for(k2=minNum2 ; k2<maxNum2 ; k2++){
 						plantSaveTitle = "Plant"+twoNum+string.Format("{0, 3}",k2);
 						if(PlayerPrefs.GetInt(plantSaveTitle)==0){
 							saveTitle = plantSaveTitle;
