@@ -684,8 +684,8 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						int i =0;
 						
-						Vector3 un2 =Vector3.zero;
-						Vector3 un3 = Vector3.zero;
+						Vector3 prevPos =Vector3.zero;
+						Vector3 spawnPos = Vector3.zero;
 						
 						GameObject spawnBase=null;
 						
@@ -717,37 +717,37 @@ public class CreateYukkuri : MonoBehaviour {
 								// Half of the spawns cluster next to the previous pet, as set at
 								// the end of the loop. The others pick a spawn child and scatter
 								// within half its x-scale.
-								if(un2!=Vector3.zero){
+								if(prevPos!=Vector3.zero){
 
-									un3 = un2 +(Vector3.forward*Random.Range(-0.2f,0.2f))+(Vector3.right*Random.Range(-0.2f,0.2f))+(Vector3.up*Random.Range(0.1f,0.2f));
+									spawnPos = prevPos +(Vector3.forward*Random.Range(-0.2f,0.2f))+(Vector3.right*Random.Range(-0.2f,0.2f))+(Vector3.up*Random.Range(0.1f,0.2f));
 								}else{
 									spawnBase = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
 									
-									un3 = spawnBase.transform.position +(Vector3.forward*Random.Range(-spawnBase.transform.localScale.x/2,spawnBase.transform.localScale.x/2))+(Vector3.right*Random.Range(-spawnBase.transform.localScale.x/2,spawnBase.transform.localScale.x/2))+(Vector3.up*Random.Range(0.1f,0.2f));
+									spawnPos = spawnBase.transform.position +(Vector3.forward*Random.Range(-spawnBase.transform.localScale.x/2,spawnBase.transform.localScale.x/2))+(Vector3.right*Random.Range(-spawnBase.transform.localScale.x/2,spawnBase.transform.localScale.x/2))+(Vector3.up*Random.Range(0.1f,0.2f));
 								}
 							}else{
 								spawnBase = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
-								un3 = spawnBase.transform.position;
+								spawnPos = spawnBase.transform.position;
 							}
 
 							if(yukkuriNumber==0){
-								yukkuri4 = Instantiate(ySpawn.reimu,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.reimu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==1){
-								yukkuri4 = Instantiate(ySpawn.marisa,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.marisa,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==2){
-								yukkuri4 = Instantiate(ySpawn.alice,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.alice,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==3){
-								yukkuri4 = Instantiate(ySpawn.pachu,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.pachu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==4){
-								yukkuri4 = Instantiate(ySpawn.chirno,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.chirno,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==5){
-								yukkuri4 = Instantiate(ySpawn.remi,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.remi,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==6){
-								yukkuri4 = Instantiate(ySpawn.fran,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.fran,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==7){
-								yukkuri4 = Instantiate(ySpawn.myon,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.myon,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==8){
-								yukkuri4 = Instantiate(ySpawn.sakuya,un3,Quaternion.Euler(0,Random.Range(0,360),0));
+								yukkuri4 = Instantiate(ySpawn.sakuya,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}
 							
 							// There is a 1 in 6 chance of a seasonal hat picked by month. The
@@ -867,9 +867,9 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 
 							if(Random.Range(0,2)==1){
-								un2 = yukkuri4.transform.position;
+								prevPos = yukkuri4.transform.position;
 							}else{
-								un2 = Vector3.zero;
+								prevPos = Vector3.zero;
 							}
 						}
 						
