@@ -891,7 +891,7 @@ public class CreateYukkuri : MonoBehaviour {
 						int plus = Random.Range(minYukkuri,maxYukkuri);
 						int i=0;
 						Vector3 randomPos=Vector3.zero;
-						GameObject woodLog=null;
+						GameObject animal=null;
 
 						GameObject spawnBase=null;
 
@@ -906,102 +906,102 @@ public class CreateYukkuri : MonoBehaviour {
 							if(cycleMonth <= 1 || cycleMonth == 12){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,3)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth == 2){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=3&&cycleMonth<=6){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									// The else-if chain makes fresh rolls at each step, so the
 									// later species are rarer. Each branch can be reached only
 									// when all earlier rolls have failed.
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=7&&cycleMonth<=8){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,5)==4){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth>=9&&cycleMonth <= 10){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 									if(Random.Range(0,10)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,3)==2){
-										woodLog = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,2)==1){
-										woodLog = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}else if(Random.Range(0,4)==3){
-										woodLog = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}else if(cycleMonth == 11){
 								if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 									if(Random.Range(0,3)==1){
-										woodLog = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 									if(Random.Range(0,20)==1){
-										woodLog = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+										animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 									}
 								}
 							}
@@ -1524,7 +1524,7 @@ public class CreateYukkuri : MonoBehaviour {
 							minYukkuri=maxYukkuri;
 						}
 						
-						GameObject yukkuri=null;
+						GameObject animal=null;
 						
 						Vector3 randomPos=Vector3.zero;
 						GameObject spawnBase=null;
@@ -1554,99 +1554,99 @@ public class CreateYukkuri : MonoBehaviour {
 						if(month <=1||month==12){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,3)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month == 2){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=3&&month<=6){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ladybugObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=7&&month<=8){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.butterflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.beeObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.frogObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,5)==4){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month>=9&&month <= 10){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 7f){
 								if(Random.Range(0,10)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 7f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,3)==2){
-									yukkuri = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.dragonflyObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,2)==1){
-									yukkuri = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.antObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}else if(Random.Range(0,4)==3){
-									yukkuri = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.spiderObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}else if(month == 11){
 							if(ySpawn.todSky.Cycle.Hour >= 5.5f && ySpawn.todSky.Cycle.Hour <= 17.5f){
 								if(Random.Range(0,3)==1){
-									yukkuri = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.quailObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}else if(ySpawn.todSky.Cycle.Hour > 17.5f || ySpawn.todSky.Cycle.Hour < 5.5f){
 								if(Random.Range(0,20)==1){
-									yukkuri = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
+									animal = Instantiate(ySpawn.ghostObj,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 								}
 							}
 						}
