@@ -862,7 +862,7 @@ public class CreateYukkuri : MonoBehaviour {
 							}else{
 								yukkuri4.GetComponent<YukkuriMove2>().yogoreTime = Random.Range(0f,20f);
 							}
-							if(spawnBase!=null&&spawnBase.gameObject.tag=="House"){
+							if(spawnBase!=null&&spawnBase.tag=="House"){
 								yukkuri4.GetComponent<YukkuriMove2>().inRoom=true;
 							}
 
@@ -1281,7 +1281,7 @@ public class CreateYukkuri : MonoBehaviour {
 			
 		}
 		
-		if(sceneNum==11&&sea==true&&plant==false){
+		if(sceneNum==11&&sea&&!plant){
 			// Stage 11 sea picks a cap from 3 to 10.
 			maxYukkuri = Random.Range(3,11);
 		}
