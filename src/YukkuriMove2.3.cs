@@ -46,7 +46,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					myPrefab = yukkuriSpawn.fran;
 				}
 
-				myPlantBaby = Instantiate(myPrefab,plantPos.position,transform.rotation) as GameObject;
+				myPlantBaby = Instantiate(myPrefab,plantPos.position,transform.rotation);
 				myPlantBaby.tag = "YukkuriBaby";
 
 				// The hat comes from the chosen parent's reqHatNumber when that is nonzero.
@@ -289,7 +289,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					myPrefab = yukkuriSpawn.fran;
 				}			
 				
-				myPlantBaby = Instantiate(myPrefab,plantPos.position,transform.rotation) as GameObject;
+				myPlantBaby = Instantiate(myPrefab,plantPos.position,transform.rotation);
 				myPlantBaby.tag = "YukkuriBaby";
 				
 				if(babyHatModelNum == 0){
@@ -650,7 +650,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 		KakegoeSelect();
 
 		if(reqCostume == 0 && onaraPos.childCount == 0){
-			GameObject unkoC = Instantiate(unko) as GameObject;
+			GameObject unkoC = Instantiate(unko);
 			unkoC.transform.position = transform.position - transform.up*taichou/2;
 			unkoC.transform.rotation = transform.rotation;
 			// A creature tagged Food passes that tag to its dropping.
@@ -668,9 +668,9 @@ public partial class YukkuriMove2 : MonoBehaviour {
 			unkoC.GetComponent<Rigidbody>().velocity = Vector3.up*taichou*Random.Range(4.0f,8.0f) 
 				- transform.forward*taichou*Random.Range(1.0f,8.0f) + Vector3.forward*taichou*Random.Range(-4.0f,4.0f) + Vector3.right*taichou*Random.Range(-4.0f,4.0f);
 		}else{
-			rigidY.AddForce(Vector3.up * taichou * (float)Random.Range(100,200) 
-			                + Vector3.right * taichou * (float)Random.Range(-200,200) 
-			                + Vector3.forward * taichou * (float)Random.Range(-200,200));
+			rigidY.AddForce(Vector3.up * taichou * Random.Range(100,200) 
+			                + Vector3.right * taichou * Random.Range(-200,200) 
+			                + Vector3.forward * taichou * Random.Range(-200,200));
 		
 			onaraTime = 0;
 		}
