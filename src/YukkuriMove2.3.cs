@@ -172,16 +172,16 @@ public partial class YukkuriMove2 : MonoBehaviour {
 							// Keys are "yukkuri", then the stage number right-aligned in 2 chars,
 							// then myNumber in 3. Stage 1 and number 7 give "yukkuri 1  7". The
 							// padding must match wherever these keys are read.
-							string parentID = string.Format("{0, 2}", sceneNum);
-							string ID = "yukkuri" + parentID + string.Format("{0, 3}",babyYukkuri.myNumber);
-							string PARENTID = "yukkuri" + parentID + string.Format("{0, 3}",myNumber);
+							string sceneNumStr = string.Format("{0, 2}", sceneNum);
+							string babyKeyStr = "yukkuri" + sceneNumStr + string.Format("{0, 3}",babyYukkuri.myNumber);
+							string parentKeyStr = "yukkuri" + sceneNumStr + string.Format("{0, 3}",myNumber);
 
 							// The child copies the parent's stored position and range so that when
 							// it reloads it appears where the parent was.
-							PlayerPrefs.SetFloat(ID + "posRange",PlayerPrefs.GetFloat(PARENTID + "posRange"));
-							PlayerPrefs.SetFloat(ID + "posX",PlayerPrefs.GetFloat(PARENTID + "posX"));
-							PlayerPrefs.SetFloat(ID + "posY",PlayerPrefs.GetFloat(PARENTID + "posY"));
-							PlayerPrefs.SetFloat(ID + "posZ",PlayerPrefs.GetFloat(PARENTID + "posZ"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posRange",PlayerPrefs.GetFloat(parentKeyStr + "posRange"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posX",PlayerPrefs.GetFloat(parentKeyStr + "posX"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posY",PlayerPrefs.GetFloat(parentKeyStr + "posY"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posZ",PlayerPrefs.GetFloat(parentKeyStr + "posZ"));
 
 							// The parent holds up to three children in order. Each new child is
 							// linked to the existing ones by Ane with the other two slot numbers;
@@ -388,14 +388,14 @@ public partial class YukkuriMove2 : MonoBehaviour {
 							
 							sceneNum = yukkuriSpawn.stageNum;
 							
-							string parentID = string.Format("{0, 2}", sceneNum);
-							string ID = "yukkuri" + parentID + string.Format("{0, 3}",babyYukkuri.myNumber);
-							string PARENTID = "yukkuri" + parentID + string.Format("{0, 3}",myNumber);
+							string sceneNumStr = string.Format("{0, 2}", sceneNum);
+							string babyKeyStr = "yukkuri" + sceneNumStr + string.Format("{0, 3}",babyYukkuri.myNumber);
+							string parentKeyStr = "yukkuri" + sceneNumStr + string.Format("{0, 3}",myNumber);
 							
-							PlayerPrefs.SetFloat(ID + "posRange",PlayerPrefs.GetFloat(PARENTID + "posRange"));
-							PlayerPrefs.SetFloat(ID + "posX",PlayerPrefs.GetFloat(PARENTID + "posX"));
-							PlayerPrefs.SetFloat(ID + "posY",PlayerPrefs.GetFloat(PARENTID + "posY"));
-							PlayerPrefs.SetFloat(ID + "posZ",PlayerPrefs.GetFloat(PARENTID + "posZ"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posRange",PlayerPrefs.GetFloat(parentKeyStr + "posRange"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posX",PlayerPrefs.GetFloat(parentKeyStr + "posX"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posY",PlayerPrefs.GetFloat(parentKeyStr + "posY"));
+							PlayerPrefs.SetFloat(babyKeyStr + "posZ",PlayerPrefs.GetFloat(parentKeyStr + "posZ"));
 							
 							if(myChild1 == null){
 								myChild1 = myPlantBaby;
