@@ -129,8 +129,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						}
 						string ninshinStr = string.Format ("{0, 3}", ninshin);
 
-						int yukkuriModelNum = babyModelNum;
-						string modelNumStr = string.Format ("{0, 2}", yukkuriModelNum);
+						string modelNumStr = string.Format ("{0, 2}", babyModelNum);
 
 						float time = 0;
 						//セーブからの読み込み時は寿命は適当に設定
@@ -164,12 +163,9 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						}
 						float seikakuTemp00 = Mathf.FloorToInt(seikaku00);
 						string seikakuStr00 = string.Format ("{0, 2}", seikakuTemp00);
-						int reqHairNumberTemp = reqHairNumber;
-						string reqHairNum = string.Format("{0, 2}", reqHairNumberTemp);
-						int reqHatNumberTemp = reqHatNumber;
-						string reqHatNum = string.Format("{0, 2}", reqHatNumberTemp);
-						int reqCostumeTemp = reqCostume;
-						string reqCostumeNum = string.Format("{0, 2}", reqCostumeTemp);
+						string reqHairNum = string.Format("{0, 2}", reqHairNumber);
+						string reqHatNum = string.Format("{0, 2}", reqHatNumber);
+						string reqCostumeNum = string.Format("{0, 2}", reqCostume);
 						if(swimLevel < 0){
 							swimLevel = 0;
 						}
@@ -185,16 +181,11 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						}
 						float koukandoTemp = Mathf.FloorToInt(koukando);
 						string koukandoStr = string.Format ("{0, 2}", koukandoTemp);
-						int orijinalMomiStyleRTemp = orijinalMomiStyleR;
-						string orijinalMomiStyleRNum = string.Format("{0, 1}", orijinalMomiStyleRTemp);
-						int orijinalMomiStyleLTemp = orijinalMomiStyleL;
-						string orijinalMomiStyleLNum = string.Format("{0, 1}", orijinalMomiStyleLTemp);
-						int reqMomiStyleRTemp = reqMomiStyleR;
-						string reqMomiStyleRNum = string.Format("{0, 1}", reqMomiStyleRTemp);
-						int reqMomiStyleLTemp = reqMomiStyleL;
-						string reqMomiStyleLNum = string.Format("{0, 1}", reqMomiStyleLTemp);
-						int babyHatnum = babyHatModelNum;
-						string babyHatModelNumStr = string.Format("{0, 2}", babyHatnum);
+						string orijinalMomiStyleRNum = string.Format("{0, 1}", orijinalMomiStyleR);
+						string orijinalMomiStyleLNum = string.Format("{0, 1}", orijinalMomiStyleL);
+						string reqMomiStyleRNum = string.Format("{0, 1}", reqMomiStyleR);
+						string reqMomiStyleLNum = string.Format("{0, 1}", reqMomiStyleL);
+						string babyHatModelNumStr = string.Format("{0, 2}", babyHatModelNum);
 
 						// Clamped to 0..20 before flooring to fit 2 characters.
 						if(yogoreTime > 20){
@@ -228,7 +219,6 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						}
 
 						//ゆっくり家族
-						yukkuries = new GameObject[GameObject.FindGameObjectsWithTag("Yukkuri").Length];
 						// The scene list is cached only for KazokuSearch and emptied again
 						// afterwards.
 						yukkuries = GameObject.FindGameObjectsWithTag("Yukkuri");
