@@ -497,11 +497,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 				bodyTemp = 5;
 			}
 		}
-		int x = Random.Range(1, 9999);
 
 		// The ID is an integer from 1 to 9998 (the int Random.Range excludes its upper bound),
 		// right-aligned to width 4, so it is never the all-zero "no relation" value.
-		myId = string.Format("{0, 4}", x);
+		myId = string.Format("{0, 4}", Random.Range(1, 9999));
 	}
 	// Use this for initialization
 	void Start()
