@@ -97,17 +97,17 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						//ステータス記憶
 						string saveText = string.Format ("{0, 2}", myType);
 
-						int s = 0;
+						int healthNum = 0;
 						string health = null;
 						if(saveScene != 0){
 							// Explicit saves store health 99 regardless of current state.
-							s = 99;
+							healthNum = 99;
 						}else if(healthTime < 1 ){
-							s = 0;
+							healthNum = 0;
 						}else{
-							s = Mathf.FloorToInt(healthTime);
+							healthNum = Mathf.FloorToInt(healthTime);
 						}
-						health = string.Format ("{0, 3}", s);
+						health = string.Format ("{0, 3}", healthNum);
 
 						string inroom = null;
 						if(saveScene != 0){
