@@ -74,7 +74,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						bool saved = false;
 						// Keys are "yukkuri" + 2-wide stage + 3-wide slot; the first slot whose
 						// flag is 0 is claimed and marked 1.
-						for(yukkuriNumber = minNumber; yukkuriNumber <= maxNumber && saved != true; yukkuriNumber++){
+						for(yukkuriNumber = minNumber; yukkuriNumber <= maxNumber && !saved; yukkuriNumber++){
 							playerKeyStr = "yukkuri" + sceneNumStr + string.Format ("{0, 3}", yukkuriNumber);
 							if(PlayerPrefs.GetInt(playerKeyStr) == 0){
 								myNumber = yukkuriNumber;
@@ -297,7 +297,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 		if(kazokuId != "   0" && kazokuId != "    " && kazoku == null){
 			// Bound uses a fresh tag lookup rather than the cached array length, so the two must
 			// agree for indexing to stay in range.
-			for(i = 0; yukkuries.Length > 0 && GameObject.FindGameObjectsWithTag("Yukkuri").Length > 0 && i < GameObject.FindGameObjectsWithTag("Yukkuri").Length && haveKazoku != true; i++){
+			for(i = 0; yukkuries.Length > 0 && GameObject.FindGameObjectsWithTag("Yukkuri").Length > 0 && i < GameObject.FindGameObjectsWithTag("Yukkuri").Length && !haveKazoku; i++){
 				if(yukkuries[i] != null && yukkuries[i].GetComponent<YukkuriMove2>().myId != null && yukkuries[i].GetComponent<YukkuriMove2>().myId != string.Empty && kazokuId == yukkuries[i].GetComponent<YukkuriMove2>().myId){
 					if(type == 0){
 						myKoibito = yukkuries[i];

@@ -69,7 +69,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 				myPlantBaby.GetComponent<YukkuriMove2>().iamBaby = true;
 				myPlantBaby.GetComponent<YukkuriMove2>().taichou = 0.05f;
 
-				myPlantBaby.GetComponent<YukkuriMove2>().myMama = this.gameObject;
+				myPlantBaby.GetComponent<YukkuriMove2>().myMama = gameObject;
 
 				myPlantBaby.GetComponent<YukkuriMove2>().mamaId = myId;
 
@@ -308,7 +308,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 				myPlantBaby.GetComponent<YukkuriMove2>().iamBaby = true;
 				myPlantBaby.GetComponent<YukkuriMove2>().taichou = 0.05f;
 				
-				myPlantBaby.GetComponent<YukkuriMove2>().myMama = this.gameObject;
+				myPlantBaby.GetComponent<YukkuriMove2>().myMama = gameObject;
 				
 				myPlantBaby.GetComponent<YukkuriMove2>().mamaId = myId;
 				

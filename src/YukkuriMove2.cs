@@ -365,7 +365,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			taichou = Random.Range(0.2f,0.8f);
 			if (gameObject.tag != "Food")
 			{
-				this.transform.localScale = Vector3.one * taichou;
+				transform.localScale = Vector3.one * taichou;
 			}
 		}
 		// A negative runTime lets some creatures wait before their run timer counts as positive.
@@ -532,7 +532,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		// These lookups assume the full bone hierarchy exists under "Yukkuri"; a missing child
 		// makes Find return null, and the next access throws.
 		weePos = transform.Find("Yukkuri").Find("Root").Find("Onaka").Find("WeePos");
-		spine = transform.GetChild(0).transform.Find("Root").Find("Onaka").Find("Spine");
+		spine = transform.GetChild(0).Find("Root").Find("Onaka").Find("Spine");
 		onaraPos = spine.Find("Hip").GetChild(0);
 		kuchi = spine.Find("Jaw");
 		bero = kuchi.GetChild(0).GetChild(0);
@@ -818,7 +818,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				{
 					if (myType > 1 && seikaku00 < 50 && myType != 4)
 					{
-						if (weaponPos.gameObject.active == true)
+						if (weaponPos.gameObject.active)
 						{
 							weaponPos.gameObject.SetActive(false);
 						}
@@ -833,7 +833,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 								// Type 4 counts down twice as fast while its timer is negative, so
 								// its weapon comes back sooner.
-								weaponTime += Time.deltaTime; ;
+								weaponTime += Time.deltaTime;
 							}
 							else
 							{
@@ -848,7 +848,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						}
 						if (weaponTime > 0)
 						{
-							if (weaponPos.gameObject.active == false)
+							if (!weaponPos.gameObject.active)
 							{
 								weaponPos.gameObject.SetActive(true);
 							}
@@ -861,7 +861,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						}
 						else
 						{
-							if (weaponPos.gameObject.active == true)
+							if (weaponPos.gameObject.active)
 							{
 								weaponPos.gameObject.SetActive(false);
 							}
@@ -873,10 +873,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		else
 		{
-			mabutaUpR.transform.localRotation = Quaternion.Euler(60,0,0);
-			mabutaDownR.transform.localRotation = Quaternion.Euler(-20, 0, 0);
-			mabutaUpL.transform.localRotation = Quaternion.Euler(60, 0, 0);
-			mabutaDownL.transform.localRotation = Quaternion.Euler(-20, 0, 0);
+			mabutaUpR.localRotation = Quaternion.Euler(60,0,0);
+			mabutaDownR.localRotation = Quaternion.Euler(-20, 0, 0);
+			mabutaUpL.localRotation = Quaternion.Euler(60, 0, 0);
+			mabutaDownL.localRotation = Quaternion.Euler(-20, 0, 0);
 		}
 	}
 }
