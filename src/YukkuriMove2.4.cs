@@ -137,7 +137,7 @@ public partial class YukkuriMove2 : MonoBehaviour {  // Tゆっくりの移動�
 				// This must match reqHatNumber before the next frame, or the change check above
 				// spawns another clone.
 				nowHatNumber = reqHatNumber;
-				GameObject clone = (GameObject)Instantiate (hat);
+				GameObject clone = Instantiate (hat);
 				clone.transform.parent = hatPos;
 				// Reset the local transform so the clone sits exactly on hatPos whatever the
 				// prefab's own transform was.

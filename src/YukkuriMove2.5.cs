@@ -257,7 +257,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     }
                     if (kokohore == null)
                     {
-                        kokohore = Instantiate(kokohoreObj, transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
+                        kokohore = Instantiate(kokohoreObj, transform.position, Quaternion.Euler(0, 0, 0));
                         // The dig effect follows the creature and is tipped 270° on x to lie on
                         // the ground.
                         kokohore.transform.parent = transform;
@@ -304,19 +304,19 @@ public partial class YukkuriMove2 : MonoBehaviour
                                     int dc = Random.Range(0, 40);
                                     if (dc <= 15)
                                     {
-                                        myFood = (GameObject)Instantiate(yukkuriSpawn.donguriObj, carryPos.position, Quaternion.Euler(0, 0, 0));
+                                        myFood = Instantiate(yukkuriSpawn.donguriObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if(dc <= 30)
                                     {
-                                        myFood = (GameObject)Instantiate(yukkuriSpawn.kinokoObj, carryPos.position, Quaternion.Euler(0, 0, 0));
+                                        myFood = Instantiate(yukkuriSpawn.kinokoObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if(dc <= 35)
                                     {
-                                        myFood = (GameObject)Instantiate(yukkuriSpawn.orangeObj, carryPos.position, Quaternion.Euler(0, 0, 0));
+                                        myFood = Instantiate(yukkuriSpawn.orangeObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if(dc <= 40)
                                     {
-                                        myFood = (GameObject)Instantiate(yukkuriSpawn.bananaObj, carryPos.position, Quaternion.Euler(0, 0, 0));
+                                        myFood = Instantiate(yukkuriSpawn.bananaObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                 }
                                 else
@@ -326,23 +326,23 @@ public partial class YukkuriMove2 : MonoBehaviour
                                     int dpc = Random.Range(0, 20);
                                     if (dpc <= 2)
                                     {
-                                        myTakara = (GameObject)Instantiate(yukkuriSpawn.rockBallObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myTakara = Instantiate(yukkuriSpawn.rockBallObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if (dpc <= 4)
                                     {
-                                    myTakara = (GameObject)Instantiate(yukkuriSpawn.ballObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                    myTakara = Instantiate(yukkuriSpawn.ballObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if (dpc <= 6)
                                     {
-                                        myTakara = (GameObject)Instantiate(yukkuriSpawn.nutObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myTakara = Instantiate(yukkuriSpawn.nutObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if (dpc <= 8)
                                     {
-                                        myTakara = (GameObject)Instantiate(yukkuriSpawn.shoeObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myTakara = Instantiate(yukkuriSpawn.shoeObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if (dpc <= 10)
                                     {
-                                        myTakara = (GameObject)Instantiate(yukkuriSpawn.ringObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myTakara = Instantiate(yukkuriSpawn.ringObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                     else if (dpc <= 15)
                                     {
@@ -350,13 +350,13 @@ public partial class YukkuriMove2 : MonoBehaviour
                                         // roll gives an acorn instead.
                                         if (myHouse == null)
                                         {
-                                            myHouse = (GameObject)Instantiate(yukkuriSpawn.house01Obj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                            myHouse = Instantiate(yukkuriSpawn.house01Obj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                             // The house is scaled to the creature's body size.
                                             myHouse.transform.localScale = Vector3.one * taichou;
                                         }
                                         else
                                         {
-                                            myFood = (GameObject)Instantiate(yukkuriSpawn.donguriObj, carryPos.position, Quaternion.Euler(0, 0, 0));
+                                            myFood = Instantiate(yukkuriSpawn.donguriObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                         }
                                     }
                                     else
@@ -365,12 +365,12 @@ public partial class YukkuriMove2 : MonoBehaviour
                                         // already exists.
                                         if (myHouse == null)
                                         {
-                                        myHouse = (GameObject)Instantiate(yukkuriSpawn.house02Obj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myHouse = Instantiate(yukkuriSpawn.house02Obj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                         myHouse.transform.localScale = Vector3.one * taichou;
                                         }
                                         else
                                         {
-                                        myTakara = (GameObject)Instantiate(yukkuriSpawn.rockBallObj, hatPos.position, Quaternion.Euler(0, 0, 0));
+                                        myTakara = Instantiate(yukkuriSpawn.rockBallObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                         }
                                     }
                                 }

@@ -270,7 +270,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (myGameObj.tag != "Cow")
 			{
-				vM2 = Instantiate(punchObj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+				vM2 = Instantiate(punchObj,kuchi.position,Quaternion.Euler(-90,0,0));
 			}
 			else
 			{
@@ -295,7 +295,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					kanjouTime = -60;
 					healthTime -= 3;
 					taichou *= 0.8f;
-					vM2 = Instantiate(yukkuriSpawn.DeathSound02,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+					vM2 = Instantiate(yukkuriSpawn.DeathSound02,kuchi.position,Quaternion.Euler(-90,0,0));
 				}
 			}
 			if (vM2 != null)
@@ -349,7 +349,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							Destroy(vM2);
 						}
-						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
 						vM3.transform.rotation = Quaternion.Euler(-90,0,0);
 					}
 					//赤リボン
@@ -364,7 +364,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							Destroy(vM2);
 						}
-						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
 						vM3.transform.rotation = Quaternion.Euler(-90,0,0);
 					}
 				}
@@ -379,7 +379,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleL = 0;
 						sleepTime *= 0.5f;
 						
-						GameObject vM4 = Instantiate(momiageObj,arm0L.parent.position,arm0L.parent.rotation) as GameObject;
+						GameObject vM4 = Instantiate(momiageObj,arm0L.parent.position,arm0L.parent.rotation);
 						vM4.transform.localScale = transform.localScale;
 						//旧ゆっくり用
 						if (myType < 10)
@@ -411,7 +411,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleR = 0;
 						sleepTime *= 0.5f;
 						
-						GameObject vM4 = Instantiate(momiageObj,arm0R.parent.position,arm0R.parent.rotation) as GameObject;
+						GameObject vM4 = Instantiate(momiageObj,arm0R.parent.position,arm0R.parent.rotation);
 						vM4.transform.localScale = transform.localScale;
 						//旧ゆっくり用
 						if (myType < 10)
@@ -591,7 +591,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						//ハート
 						if (aijouTime >= 100)
 						{
-							GameObject vM6 = Instantiate(heartObj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+							GameObject vM6 = Instantiate(heartObj,kuchi.position,Quaternion.Euler(-90,0,0));
 							vM6.transform.rotation = Quaternion.Euler(-90,0,0);
 							if (seikaku < 50)
 							{
@@ -604,7 +604,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						//花
 						else
 						{
-							GameObject vM6 = Instantiate(flowerObj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+							GameObject vM6 = Instantiate(flowerObj,kuchi.position,Quaternion.Euler(-90,0,0));
 							vM6.transform.rotation = Quaternion.Euler(-90,0,0);
 							if (seikaku < 50)
 							{
@@ -615,7 +615,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					//音符
 					else
 					{
-						GameObject vM6 = Instantiate(starObj,kuchi.position,Quaternion.Euler(-90,0,0)) as GameObject;
+						GameObject vM6 = Instantiate(starObj,kuchi.position,Quaternion.Euler(-90,0,0));
 						vM6.transform.rotation = Quaternion.Euler(-90,0,0);
 						if (seikaku < 50)
 						{

@@ -115,7 +115,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 	{
 		if (sphereKyoufu == null)
 		{
-			sphereKyoufu = Instantiate(kyoufuSphereObj, transform.position, transform.rotation) as GameObject;
+			sphereKyoufu = Instantiate(kyoufuSphereObj, transform.position, transform.rotation);
 			sphereKyoufu.GetComponent<DestroySphere>().limitSize = 30;
 			sphereKyoufu.GetComponent<DestroySphere>().myMaster = gameObject;
 		}
