@@ -265,12 +265,12 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		
 		//噛み付き音
-		GameObject vM2 = null;
+		GameObject biteSound = null;
 		if (kuchi != null)
 		{
 			if (myGameObj.tag != "Cow")
 			{
-				vM2 = Instantiate(punchObj,kuchi.position,Quaternion.Euler(-90,0,0));
+				biteSound = Instantiate(punchObj,kuchi.position,Quaternion.Euler(-90,0,0));
 			}
 			else
 			{
@@ -295,12 +295,12 @@ public partial class YukkuriMove2 : MonoBehaviour
 					kanjouTime = -60;
 					healthTime -= 3;
 					taichou *= 0.8f;
-					vM2 = Instantiate(yukkuriSpawn.DeathSound02,kuchi.position,Quaternion.Euler(-90,0,0));
+					biteSound = Instantiate(yukkuriSpawn.DeathSound02,kuchi.position,Quaternion.Euler(-90,0,0));
 				}
 			}
-			if (vM2 != null)
+			if (biteSound != null)
 			{
-				vM2.transform.rotation = Quaternion.Euler(-90,0,0);
+				biteSound.transform.rotation = Quaternion.Euler(-90,0,0);
 			}
 		}
 		
@@ -322,10 +322,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 					// it falls as a free body.
 					hatPos.GetChild(0).parent = null;
 					reqHatNumber = 0;
-					if (vM2 != null)
+					if (biteSound != null)
 					{
 						// Stops the bite sound so only the hat's own sound plays.
-						vM2.GetComponent<AudioSource>().Stop();
+						biteSound.GetComponent<AudioSource>().Stop();
 					}
 					sleepTime *= 0.5f;
 				}
@@ -345,12 +345,12 @@ public partial class YukkuriMove2 : MonoBehaviour
 						sleepTime *= 0.5f;
 						damageTime += 6;
 						kanjouTime = -60;
-						if (vM2 != null)
+						if (biteSound != null)
 						{
-							Destroy(vM2);
+							Destroy(biteSound);
 						}
-						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
-						vM3.transform.rotation = Quaternion.Euler(-90,0,0);
+						GameObject punch02 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
+						punch02.transform.rotation = Quaternion.Euler(-90,0,0);
 					}
 					//赤リボン
 					else if ((hairNumber == 1 && Random.Range(0,30 + myGroundCount) == 1) || (hairNumber == 1 && myGameObj.name == "HandSword(Clone)") || (hairNumber == 1 && transform.parent != null && transform.parent.name == "Bero1"))
@@ -360,12 +360,12 @@ public partial class YukkuriMove2 : MonoBehaviour
 						sleepTime *= 0.5f;
 						damageTime += 6;
 						kanjouTime = -60;
-						if (vM2 != null)
+						if (biteSound != null)
 						{
-							Destroy(vM2);
+							Destroy(biteSound);
 						}
-						GameObject vM3 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
-						vM3.transform.rotation = Quaternion.Euler(-90,0,0);
+						GameObject punch02 = Instantiate(punch02Obj,kuchi.position,Quaternion.Euler(-90,0,0));
+						punch02.transform.rotation = Quaternion.Euler(-90,0,0);
 					}
 				}
 				
@@ -379,24 +379,24 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleL = 0;
 						sleepTime *= 0.5f;
 						
-						GameObject vM4 = Instantiate(momiageObj,arm0L.parent.position,arm0L.parent.rotation);
-						vM4.transform.localScale = transform.localScale;
+						GameObject momiage = Instantiate(momiageObj,arm0L.parent.position,arm0L.parent.rotation);
+						momiage.transform.localScale = transform.localScale;
 						//旧ゆっくり用
 						if (myType < 10)
 						{
 							// Older models copy the bone scales so the dropped lock matches the
 							// current pose. The right lock also reuses the bone name ending in L.
-							vM4.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
-							vM4.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0L.localScale;
-							vM4.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2L.localScale;
+							momiage.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0L.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2L.localScale;
 						}
-						vM4.GetComponent<AudioSource>().Play();
+						momiage.GetComponent<AudioSource>().Play();
 						
-						if (vM2 != null)
+						if (biteSound != null)
 						{
-							vM2.GetComponent<AudioSource>().Stop();
+							biteSound.GetComponent<AudioSource>().Stop();
 						}
-						myMomiageL = vM4;
+						myMomiageL = momiage;
 						damageTime += 6;
 						kanjouTime = -60;
 					}
@@ -411,22 +411,22 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleR = 0;
 						sleepTime *= 0.5f;
 						
-						GameObject vM4 = Instantiate(momiageObj,arm0R.parent.position,arm0R.parent.rotation);
-						vM4.transform.localScale = transform.localScale;
+						GameObject momiage = Instantiate(momiageObj,arm0R.parent.position,arm0R.parent.rotation);
+						momiage.transform.localScale = transform.localScale;
 						//旧ゆっくり用
 						if (myType < 10)
 						{
-							vM4.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
-							vM4.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0R.localScale;
-							vM4.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2R.localScale;
+							momiage.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0R.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2R.localScale;
 						}
-						vM4.GetComponent<AudioSource>().Play();
+						momiage.GetComponent<AudioSource>().Play();
 						
-						if (vM2 != null)
+						if (biteSound != null)
 						{
-							vM2.GetComponent<AudioSource>().Stop();
+							biteSound.GetComponent<AudioSource>().Stop();
 						}
-						myMomiageR = vM4;
+						myMomiageR = momiage;
 						damageTime += 6;
 						kanjouTime = -60;
 					}
@@ -435,9 +435,9 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		
 		//噛み付き音再生(スティック以外)
-		if (vM2 != null && myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
+		if (biteSound != null && myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
 		{
-			Destroy(vM2);
+			Destroy(biteSound);
 		}
 		
 		//スティック登録
@@ -591,11 +591,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 						//ハート
 						if (aijouTime >= 100)
 						{
-							GameObject vM6 = Instantiate(heartObj,kuchi.position,Quaternion.Euler(-90,0,0));
-							vM6.transform.rotation = Quaternion.Euler(-90,0,0);
+							GameObject effect = Instantiate(heartObj,kuchi.position,Quaternion.Euler(-90,0,0));
+							effect.transform.rotation = Quaternion.Euler(-90,0,0);
 							if (seikaku < 50)
 							{
-								vM6.GetComponent<AudioSource>().Stop();
+								effect.GetComponent<AudioSource>().Stop();
 							}
 							natsukiTime += 5;
 							seikaku00 += 0.5f;
@@ -604,22 +604,22 @@ public partial class YukkuriMove2 : MonoBehaviour
 						//花
 						else
 						{
-							GameObject vM6 = Instantiate(flowerObj,kuchi.position,Quaternion.Euler(-90,0,0));
-							vM6.transform.rotation = Quaternion.Euler(-90,0,0);
+							GameObject effect = Instantiate(flowerObj,kuchi.position,Quaternion.Euler(-90,0,0));
+							effect.transform.rotation = Quaternion.Euler(-90,0,0);
 							if (seikaku < 50)
 							{
-								vM6.GetComponent<AudioSource>().Stop();
+								effect.GetComponent<AudioSource>().Stop();
 							}
 						}
 					}
 					//音符
 					else
 					{
-						GameObject vM6 = Instantiate(starObj,kuchi.position,Quaternion.Euler(-90,0,0));
-						vM6.transform.rotation = Quaternion.Euler(-90,0,0);
+						GameObject effect = Instantiate(starObj,kuchi.position,Quaternion.Euler(-90,0,0));
+						effect.transform.rotation = Quaternion.Euler(-90,0,0);
 						if (seikaku < 50)
 						{
-							vM6.GetComponent<AudioSource>().Stop();
+							effect.GetComponent<AudioSource>().Stop();
 						}
 					}
 					//赤ちゃんはしゃべらない処理
