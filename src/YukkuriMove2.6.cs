@@ -226,7 +226,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		Vector3 force = Vector3.zero;
 		// Ten is added to the hat and ornament loss rolls when the hit comes from an object,
 		// making loss rarer than with a hand.
-		int myGroundCount = 0;
+		int lossRollExtra = 0;
 		
 		//マイルーム→スティック
 		if (myGameObj == Camera.main.gameObject)
@@ -249,7 +249,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		else
 		{
-			myGroundCount = 10;
+			lossRollExtra = 10;
 			// Knockback scales with the hitter's width, so bigger objects push harder.
 			force = (transform.position + Vector3.up * 3 - myGameObj.transform.position) * (2 * myGameObj.transform.localScale.x);
 		}
@@ -310,7 +310,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			//帽子
 			if (hatPos.childCount > 0)
 			{
-				if (Random.Range(0,3 + myGroundCount) == 1 || myGameObj.name == "ToyGunAmmo(Clone)" || myGameObj.name == "HandSword(Clone)" || (transform.parent != null && transform.parent.name == "Bero1"))
+				if (Random.Range(0,3 + lossRollExtra) == 1 || myGameObj.name == "ToyGunAmmo(Clone)" || myGameObj.name == "HandSword(Clone)" || (transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
 					hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
@@ -336,7 +336,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				if (hairNumber >= 1)
 				{
 					//黄色リボン
-					if ((hairNumber == 2 && Random.Range(0,5 + myGroundCount) == 1) || (hairNumber == 2 && myGameObj.name == "HandSword(Clone)") || (hairNumber == 2 && transform.parent != null && transform.parent.name == "Bero1"))
+					if ((hairNumber == 2 && Random.Range(0,5 + lossRollExtra) == 1) || (hairNumber == 2 && myGameObj.name == "HandSword(Clone)") || (hairNumber == 2 && transform.parent != null && transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5.0f;
 						// Yellow ribbon (2) falls back to red (1), and red falls back to none;
@@ -353,7 +353,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						punch02.transform.rotation = Quaternion.Euler(-90,0,0);
 					}
 					//赤リボン
-					else if ((hairNumber == 1 && Random.Range(0,30 + myGroundCount) == 1) || (hairNumber == 1 && myGameObj.name == "HandSword(Clone)") || (hairNumber == 1 && transform.parent != null && transform.parent.name == "Bero1"))
+					else if ((hairNumber == 1 && Random.Range(0,30 + lossRollExtra) == 1) || (hairNumber == 1 && myGameObj.name == "HandSword(Clone)") || (hairNumber == 1 && transform.parent != null && transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5.0f;
 						reqHairNumber = 0;
@@ -370,7 +370,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				}
 				
 				//もみあげ
-				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0,15 + myGroundCount) == 1 || (hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleL > 0 && transform.parent != null && transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleL > 0 && transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					//もみあげがないちぇん、らんしゃまは除外
 					if (myType != 2 && myType != 3 && myType != 4)
@@ -402,7 +402,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					}
 				}
 				//もみあげ
-				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0,15 + myGroundCount) == 1 || (hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleR > 0 && transform.parent != null && transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleR > 0 && transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					//もみあげがないちぇん、らんしゃま、みょんは除外
 					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)
