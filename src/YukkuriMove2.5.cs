@@ -299,52 +299,52 @@ public partial class YukkuriMove2 : MonoBehaviour
                                 if (Random.Range(0, 2) == 1 || kuufukuTime < 50f)
                                 {
                                     if (myFood != null) { Destroy(myFood); }
-                                    // dc is 0–39. Weights: acorn 16, mushroom 15, orange 5, banana
+                                    // foodRoll is 0–39. Weights: acorn 16, mushroom 15, orange 5, banana
                                     // 4 (out of 40). The last branch catches 36–39.
-                                    int dc = Random.Range(0, 40);
-                                    if (dc <= 15)
+                                    int foodRoll = Random.Range(0, 40);
+                                    if (foodRoll <= 15)
                                     {
                                         myFood = Instantiate(yukkuriSpawn.donguriObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if(dc <= 30)
+                                    else if(foodRoll <= 30)
                                     {
                                         myFood = Instantiate(yukkuriSpawn.kinokoObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if(dc <= 35)
+                                    else if(foodRoll <= 35)
                                     {
                                         myFood = Instantiate(yukkuriSpawn.orangeObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if(dc <= 40)
+                                    else if(foodRoll <= 40)
                                     {
                                         myFood = Instantiate(yukkuriSpawn.bananaObj, carryPos.position, Quaternion.Euler(0, 0, 0));
                                     }
                                 }
                                 else
                                 {
-                                    // dpc is 0–19. Weights: rock ball 3, ball 2, nut 2, shoe 2,
+                                    // takaraRoll is 0–19. Weights: rock ball 3, ball 2, nut 2, shoe 2,
                                     // ring 2, house01 5, house02 4 (out of 20).
-                                    int dpc = Random.Range(0, 20);
-                                    if (dpc <= 2)
+                                    int takaraRoll = Random.Range(0, 20);
+                                    if (takaraRoll <= 2)
                                     {
                                         myTakara = Instantiate(yukkuriSpawn.rockBallObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if (dpc <= 4)
+                                    else if (takaraRoll <= 4)
                                     {
                                     myTakara = Instantiate(yukkuriSpawn.ballObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if (dpc <= 6)
+                                    else if (takaraRoll <= 6)
                                     {
                                         myTakara = Instantiate(yukkuriSpawn.nutObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if (dpc <= 8)
+                                    else if (takaraRoll <= 8)
                                     {
                                         myTakara = Instantiate(yukkuriSpawn.shoeObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if (dpc <= 10)
+                                    else if (takaraRoll <= 10)
                                     {
                                         myTakara = Instantiate(yukkuriSpawn.ringObj, hatPos.position, Quaternion.Euler(0, 0, 0));
                                     }
-                                    else if (dpc <= 15)
+                                    else if (takaraRoll <= 15)
                                     {
                                         // Only one house is allowed. If one already exists, this
                                         // roll gives an acorn instead.
