@@ -680,10 +680,10 @@ public partial class YukkuriMove2 : MonoBehaviour
             }
             // A player jump does its own ground cast, so it doesn't wait on the 4-frame check.
             // Grounded gives a forward leap; flying gives a straight lift and sets flyTime to 6.
-            if (pressControllA == true)
+            if (pressControllA)
             {
                 pressControllA = false;
-                if (flyFlag == false)
+                if (!flyFlag)
                 {
                     RaycastHit hit;
 
@@ -695,7 +695,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     {
                         grounded = false;
                     }
-                    if (grounded == true)
+                    if (grounded)
                     {
 
                         rigidY.AddForce(transform.forward * (taichou * 800) + (Vector3.up * taichou * 800));
@@ -786,7 +786,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     // this.
                     if (((myType == 0 && seiyoku > 3000)
                         || (myType == 1 && seiyoku > 7000)
-                        || (myType >= 2 && flyFlag == false && seiyoku > 9000)))
+                        || (myType >= 2 && !flyFlag && seiyoku > 9000)))
                     {
                         //穴の開いた帽子いてると足が遅くなる
                         if (nowHatNumber < 70 || nowHatNumber > 77)
@@ -802,7 +802,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     }
                     // Below flyTime 15, or flying above the camera, the creature moves by ground
                     // rules. Otherwise the flap branch runs.
-                    if (flyTime < 15 || (flyFlag == true && transform.position.y > Camera.main.transform.position.y + 4.0f))
+                    if (flyTime < 15 || (flyFlag && transform.position.y > Camera.main.transform.position.y + 4.0f))
                     {
                         if (flyTime < 0)
                         {
@@ -813,7 +813,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                         else
                         {
                             //地面に平行な移動なので空中では移動できなくする
-                            if (grounded == true)
+                            if (grounded)
                             {
                                 if (korokoroTime < 30)
                                 {

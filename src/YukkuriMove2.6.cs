@@ -155,7 +155,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		smileTime = 0;
 
 		// A sleeping adult is woken into the 300 to 350 range; babies keep sleeping.
-		if (sleepTime >= 400 && iamBaby == false)
+		if (sleepTime >= 400 && !iamBaby)
 		{
 			sleepTime = Random.Range(300,350);
 		}
@@ -305,7 +305,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		
 		//帽子や髪飾り
-		if (hatPos != null && iamBaby == false)
+		if (hatPos != null && !iamBaby)
 		{
 			//帽子
 			if (hatPos.childCount > 0)
@@ -471,9 +471,9 @@ public partial class YukkuriMove2 : MonoBehaviour
 		if ((!Input.GetMouseButton(1) && Vector3.Distance(Camera.main.transform.position, transform.position) <= 6) || (sceneNum == 11 && !Input.GetMouseButton(1)))
 		{
 			//持ち上げモード
-			if (yukkuriSpawn.pickMode == true)
+			if (yukkuriSpawn.pickMode)
 			{
-				if ((iamBaby == false && gameObject.tag == "Yukkuri") || (iamBaby == false && gameObject.tag == "YukkuriBaby") || iamBaby == true && myPlant == null || (iamBaby == true && myPlant != null && myPlant.tag == "Flower" && yukkuriSpawn.yukkuriUmeruyo == true))
+				if ((!iamBaby && gameObject.tag == "Yukkuri") || (!iamBaby && gameObject.tag == "YukkuriBaby") || iamBaby && myPlant == null || (iamBaby && myPlant != null && myPlant.tag == "Flower" && yukkuriSpawn.yukkuriUmeruyo))
 				{
 					// Lifting a baby off its flower turns it into an adult: it is saved with
 					// number 0 and the plant is destroyed.
@@ -623,7 +623,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						}
 					}
 					//赤ちゃんはしゃべらない処理
-					if (iamBaby == false)
+					if (!iamBaby)
 					{
 						mustVoice = 1;
 						KakegoeSelect();
