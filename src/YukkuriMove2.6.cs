@@ -542,7 +542,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						// Once petting pushes the song counter to 60, it is replaced with a value
 						// from 70 to 79.
-						songTime  = songTime = Random.Range(70,80);
+						songTime = Random.Range(70,80);
 					}
             		
 					if (ikariTime > 0)
