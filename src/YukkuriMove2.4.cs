@@ -164,12 +164,12 @@ public partial class YukkuriMove2 : MonoBehaviour {  // Tゆっくりの移動�
 		// The whole eye block runs only when ikareFlag is false and songTime is under 60.
 		if (!ikareFlag && songTime < 60f) {
 			if (kanjouTime <= -30f) {
-				if (eyeL.transform.localScale.x > 0.9f) {
+				if (eyeL.localScale.x > 0.9f) {
 					eyeL.localScale = new Vector3 (0.9f, 0.9f, 0.9f); 
 					eyeR.localScale = new Vector3 (0.9f, 0.9f, 0.9f); 
 				}
 			} else {
-				if (eyeL.transform.localScale.x < 1f) {
+				if (eyeL.localScale.x < 1f) {
 					eyeL.localScale = new Vector3 (1f, 1f, 1f); 
 					eyeR.localScale = new Vector3 (1f, 1f, 1f);
 				}
@@ -190,58 +190,58 @@ public partial class YukkuriMove2 : MonoBehaviour {  // Tゆっくりの移動�
 							eyeTime -= Time.deltaTime;
 						}
 						if (eyeNumber == 6) {
-							eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 15f);
-							eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 15f);
+							eyeR.localRotation = Quaternion.Euler (0f, 0f, 15f);
+							eyeL.localRotation = Quaternion.Euler (0f, 0f, 15f);
 						} else if (eyeNumber == 7) {
-							eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, -15f);
-							eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, -15f);
+							eyeR.localRotation = Quaternion.Euler (0f, 0f, -15f);
+							eyeL.localRotation = Quaternion.Euler (0f, 0f, -15f);
 						} else if (eyeNumber == 8) {
-							eyeR.transform.localRotation = Quaternion.Euler (-15f, 0f, 0f);
-							eyeL.transform.localRotation = Quaternion.Euler (-15f, 0f, 0f);
+							eyeR.localRotation = Quaternion.Euler (-15f, 0f, 0f);
+							eyeL.localRotation = Quaternion.Euler (-15f, 0f, 0f);
 						} else if (eyeNumber == 9) {
-							eyeR.transform.localRotation = Quaternion.Euler (10f, 0f, 0f);
-							eyeL.transform.localRotation = Quaternion.Euler (10f, 0f, 0f);
+							eyeR.localRotation = Quaternion.Euler (10f, 0f, 0f);
+							eyeL.localRotation = Quaternion.Euler (10f, 0f, 0f);
 						} else {
-							eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-							eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 						}
 					} else {
-						eyeR.transform.localRotation = Quaternion.Euler (-5f, 0f, 0f);
-						eyeL.transform.localRotation = Quaternion.Euler (-5f, 0f, 0f);
+						eyeR.localRotation = Quaternion.Euler (-5f, 0f, 0f);
+						eyeL.localRotation = Quaternion.Euler (-5f, 0f, 0f);
 					} 
 				} else {
 					mayuR.localRotation = Quaternion.Euler (0f, 0f, 0f);
 					mayuL.localRotation = Quaternion.Euler (0f, 0f, 0f);
-					eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-					eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 				}
 			}
 			// This branch runs after the random pose, so for myType 20 with orijinalMomiStyleL of
 			// 3 or below it always wins and fixes the eyelids.
 			if (myType == 20 && orijinalMomiStyleL <= 3) {
-				mabutaUpR.transform.localRotation = Quaternion.Euler (20f, 0f, 0f);
-				mabutaDownR.transform.localRotation = Quaternion.Euler (-58f, 0f, 0f);
-				mabutaUpL.transform.localRotation = Quaternion.Euler (20f, 0f, 0f);
-				mabutaDownL.transform.localRotation = Quaternion.Euler (-58f, 0f, 0f);
-				eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-				eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+				mabutaUpR.localRotation = Quaternion.Euler (20f, 0f, 0f);
+				mabutaDownR.localRotation = Quaternion.Euler (-58f, 0f, 0f);
+				mabutaUpL.localRotation = Quaternion.Euler (20f, 0f, 0f);
+				mabutaDownL.localRotation = Quaternion.Euler (-58f, 0f, 0f);
+				eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+				eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 			} else if (ikariTime <= 0f) {
 				if (sleepTime < 490f) {
 					if (swimTime > 0f && captureTime > 6f) {
-						eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-						eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+						eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+						eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 					//気絶
 					} else if ((surisuriTime > 0f && surisuriTime < 10f) || surisuriTime >= 10f && !animator.GetBool ("Osu")	|| healthTime <= 20f) {
-						eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-						eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+						eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+						eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 					} else if (sleepTime < 400f && kuufukuTime >= 100f && healthTime > 40f && bodyTemp < 30f) {
 						if (smileTime > 0f) {
-							eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-							eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 						//ウエハース
 						} else if (wee != null || aijouTime > 150f) {
-							eyeR.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
-							eyeL.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeR.localRotation = Quaternion.Euler (0f, 0f, 0f);
+							eyeL.localRotation = Quaternion.Euler (0f, 0f, 0f);
 						}
 					}
 				} else if (nowHatNumber >= 76 && nowHatNumber <= 77) {
@@ -373,10 +373,10 @@ public partial class YukkuriMove2 : MonoBehaviour {  // Tゆっくりの移動�
 		if (ikareFlag) {
 			// This runs last, so this pose overrides every eye rotation set earlier in this
 			// method.
-			eyeR.transform.localRotation = Quaternion.Euler (-20f, 0f, 0f);
-			eyeL.transform.localRotation = Quaternion.Euler (-20f, 0f, 0f);
-			eyeR.transform.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
-			eyeL.transform.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
+			eyeR.localRotation = Quaternion.Euler (-20f, 0f, 0f);
+			eyeL.localRotation = Quaternion.Euler (-20f, 0f, 0f);
+			eyeR.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
+			eyeL.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
 		}
 
 	}

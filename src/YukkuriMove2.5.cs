@@ -68,7 +68,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                 // The scale is set while the sphere is a child of the eyelid, so the size is taken
                 // relative to that eyelid. Clearing the parent afterwards lets the drop fall on
                 // its own.
-                namidaSphereR.transform.position = namidaBallR.transform.position;
+                namidaSphereR.transform.position = namidaBallR.position;
                 namidaSphereR.transform.parent = mabutaDownL;
                 namidaSphereR.transform.localScale = new Vector3(namidaScaleR, namidaScaleR, namidaScaleR);
                 namidaSphereR.transform.parent = null;
@@ -91,12 +91,12 @@ public partial class YukkuriMove2 : MonoBehaviour
                 }
             }
             // Flattened on x, so the bead is 75% as wide as it is tall.
-            namidaBallR.transform.localScale = new Vector3(namidaScaleR * 0.75f, namidaScaleR, namidaScaleR);
+            namidaBallR.localScale = new Vector3(namidaScaleR * 0.75f, namidaScaleR, namidaScaleR);
             if (namidaScaleL > 2.5f)
             {
                 if (namidaSphereL == null) { namidaSphereL = Instantiate(namidaObj); }
                 else { namidaSphereL.SetActive(true); }
-                namidaSphereL.transform.position = namidaBallL.transform.position;
+                namidaSphereL.transform.position = namidaBallL.position;
                 namidaSphereL.transform.parent = mabutaDownL;
                 namidaSphereL.transform.localScale = new Vector3(namidaScaleL, namidaScaleL, namidaScaleL);
                 namidaSphereL.transform.parent = null;
@@ -113,7 +113,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     namidaScaleL += Time.deltaTime * (healthTime * 0.1f);
                 }
             }
-            namidaBallL.transform.localScale = new Vector3(namidaScaleL * 0.75f, namidaScaleL, namidaScaleL);
+            namidaBallL.localScale = new Vector3(namidaScaleL * 0.75f, namidaScaleL, namidaScaleL);
     }
         else
         {
@@ -138,7 +138,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                         // s.
                         namidaScaleR += Time.deltaTime * 1f;
                     }
-                    namidaBallR.transform.localScale = new Vector3(namidaScaleR * 0.75f, namidaScaleR, namidaScaleR);
+                    namidaBallR.localScale = new Vector3(namidaScaleR * 0.75f, namidaScaleR, namidaScaleR);
                     
                     if (namidaScaleL > 2.5f)
                     {
@@ -148,7 +148,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     {
                         namidaScaleL += Time.deltaTime * 1f;
                     }
-                    namidaBallL.transform.localScale = new Vector3(namidaScaleL * 0.75f, namidaScaleL, namidaScaleL);
+                    namidaBallL.localScale = new Vector3(namidaScaleL * 0.75f, namidaScaleL, namidaScaleL);
                     
                 }
                 

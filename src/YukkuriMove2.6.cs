@@ -655,7 +655,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						seikaku00 -= Random.Range(0.1f,0.2f);
 						seikaku += 1;
 					}
-					transform.LookAt(Camera.main.gameObject.transform.position);
+					transform.LookAt(Camera.main.transform.position);
             		
 					if (shazaiTime < 40)
 					{
