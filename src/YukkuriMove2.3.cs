@@ -518,7 +518,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 	/// applied one, so the scale work runs once per change rather than each frame.
 	/// </summary>
 	void Momi(){
-		if(nowMomizdtyleR != reqMomiStyleR){
+		if(nowMomiStyleR != reqMomiStyleR){
 			// Type 5 only allows styles 0, 2 and 3; 1 and anything 4 or above are forced to 3. The
 			// request itself is rewritten, so the clamp persists.
 			if(myType == 5){
@@ -526,7 +526,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					reqMomiStyleR = 3;
 				}
 			}
-			nowMomizdtyleR = reqMomiStyleR;
+			nowMomiStyleR = reqMomiStyleR;
 			if(reqMomiStyleR == 0){
 				//nomomi
 				momiageSizeR00 = 0;
@@ -580,13 +580,13 @@ public partial class YukkuriMove2 : MonoBehaviour {
 			arm2R.localScale = new Vector3(momiageSizeR03,momiageSizeR03,momiageSizeR03);
 		}
 		
-		if(nowMomizdtyleL != reqMomiStyleL){
+		if(nowMomiStyleL != reqMomiStyleL){
 			if(myType == 5){
 				if(reqMomiStyleL == 1 || reqMomiStyleL >= 4){
 					reqMomiStyleL = 3;
 				}
 			}
-			nowMomizdtyleL = reqMomiStyleL;
+			nowMomiStyleL = reqMomiStyleL;
 			if(reqMomiStyleL == 0){
 				//nomomi
 				momiageSizeL00 = 0;

@@ -370,7 +370,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				}
 				
 				//もみあげ
-				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleL > 0 && transform.parent != null && transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleL > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomiStyleL > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomiStyleL > 0 && transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					//もみあげがないちぇん、らんしゃまは除外
 					if (myType != 2 && myType != 3 && myType != 4)
@@ -402,7 +402,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					}
 				}
 				//もみあげ
-				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomizdtyleR > 0 && transform.parent != null && transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleR > 0 && Random.Range(0,15 + lossRollExtra) == 1 || (hairNumber >= 1 && nowMomiStyleR > 0 && myGameObj.name == "HandSword(Clone)") || (hairNumber >= 1 && nowMomiStyleR > 0 && transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					//もみあげがないちぇん、らんしゃま、みょんは除外
 					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)

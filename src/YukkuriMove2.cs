@@ -331,8 +331,8 @@ public partial class YukkuriMove2 : MonoBehaviour
 	public bool rope;
 
 
-	private int nowMomizdtyleR = -1;
-	private int nowMomizdtyleL = -1;
+	private int nowMomiStyleR = -1;
+	private int nowMomiStyleL = -1;
 
 	private int nowSkin = -999;
 
