@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public partial class YukkuriMove2 : MonoBehaviour {  // Tゆっくりの移動用 //
 

@@ -1,12 +1,4 @@
-using System;
-using System.Text; // Encodingにはこのusingが必要
-
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using NAudio.Wave;
-using NAudio.CoreAudioApi;
-using Random = UnityEngine.Random;
 
 
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using System.Xml.Serialization;
 
 public partial class YukkuriMove2 : MonoBehaviour
 {
