@@ -124,12 +124,12 @@ public class CreateYukkuri : MonoBehaviour {
 			// 3", and slot 301 gives the key "yukkuri 3301". Every save key in this file is built
 			// the same way and has to match byte for byte.
 			string twoNum = string.Format("{0, 2}", sceneNum);
-			GameObject yukkuri=null;
-			GameObject yukkuri4=null;
-			GameObject yukkuri5=null;
-			GameObject yukkuri6=null;
-			GameObject yukkuri7=null;
-			GameObject yukkuri8=null;
+			GameObject topYukkuri1=null;
+			GameObject newYukkuri=null;
+			GameObject topYukkuri2=null;
+			GameObject topYukkuri3=null;
+			GameObject topYukkuri4=null;
+			GameObject topYukkuri5=null;
 			
 			int yukkuriCount=0;
 			int minNum=1;
@@ -248,27 +248,27 @@ public class CreateYukkuri : MonoBehaviour {
 						// Saved species codes are 0 to 5, 10, 20 and 21. These codes are not the
 						// same as the random-spawn indices further down.
 						if(yukkuriNumber==0){
-							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==1){
-							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==2){
-							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==3){
-							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==4){
-							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==5){
-							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==10){
-							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==20){
-							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==21){
-							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}
-						// Any other code leaves yukkuri4 holding the previous pet or null, so an
+						// Any other code leaves newYukkuri holding the previous pet or null, so an
 						// unknown code would either reconfigure the last pet or throw here.
-						yukMove = yukkuri4.GetComponent<YukkuriMove2>();
+						yukMove = newYukkuri.GetComponent<YukkuriMove2>();
 						yukMove.myNumber = k;
 						
 						// This compacts the saved records. The record moves down to the lowest
@@ -419,16 +419,16 @@ public class CreateYukkuri : MonoBehaviour {
 						// The first five restored pets that end in the top five slot numbers are
 						// remembered, so they can be destroyed if carried pets overflow the block.
 						if(yukMove.myNumber>=maxNum-4){
-							if(yukkuri==null){
-								yukkuri=yukkuri4;
-							}else if(yukkuri5==null){
-								yukkuri5=yukkuri4;
-							}else if(yukkuri6==null){
-								yukkuri6=yukkuri4;
-							}else if(yukkuri7==null){
-								yukkuri7=yukkuri4;
-							}else if(yukkuri8==null){
-								yukkuri8=yukkuri4;
+							if(topYukkuri1==null){
+								topYukkuri1=newYukkuri;
+							}else if(topYukkuri2==null){
+								topYukkuri2=newYukkuri;
+							}else if(topYukkuri3==null){
+								topYukkuri3=newYukkuri;
+							}else if(topYukkuri4==null){
+								topYukkuri4=newYukkuri;
+							}else if(topYukkuri5==null){
+								topYukkuri5=newYukkuri;
 							}
 						}
 						// In stage 4 and above, except 6 and 10, restored pets are always indoors,
@@ -455,10 +455,10 @@ public class CreateYukkuri : MonoBehaviour {
 							
 							if(yukMove.taichou>=0.25f&&Random.Range(0,2)==0){
 								if(Random.Range(0,2)==0){
-									yukMove.myHouse = Instantiate(ySpawn.house01Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
+									yukMove.myHouse = Instantiate(ySpawn.house01Obj,newYukkuri.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
 									yukMove.myHouse.transform.localScale = Vector3.one*yukMove.taichou;
 								}else{
-									yukMove.myHouse = Instantiate(ySpawn.house02Obj,yukkuri4.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
+									yukMove.myHouse = Instantiate(ySpawn.house02Obj,newYukkuri.transform.position+Vector3.down*(yukMove.taichou/2),Quaternion.Euler(0,0,0));
 									yukMove.myHouse.transform.localScale = Vector3.one*yukMove.taichou;
 									
 								}
@@ -500,16 +500,16 @@ public class CreateYukkuri : MonoBehaviour {
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)!=0){
 								PlayerPrefs.SetFloat(yukkuriSaveTitle+"posRange",0);
 								PlayerPrefs.SetInt(yukkuriSaveTitle,0);
-								if(yukkuri8!=null){
-									Destroy(yukkuri8);yukkuri8=null;
-								}else if(yukkuri7!=null){
-									Destroy(yukkuri7);yukkuri7=null;
-								}else if(yukkuri6!=null){
-									Destroy(yukkuri6);yukkuri6=null;
-								}else if(yukkuri5!=null){
-									Destroy(yukkuri5);yukkuri5=null;
-								}else if(yukkuri!=null){
-									Destroy(yukkuri);yukkuri=null;
+								if(topYukkuri5!=null){
+									Destroy(topYukkuri5);topYukkuri5=null;
+								}else if(topYukkuri4!=null){
+									Destroy(topYukkuri4);topYukkuri4=null;
+								}else if(topYukkuri3!=null){
+									Destroy(topYukkuri3);topYukkuri3=null;
+								}else if(topYukkuri2!=null){
+									Destroy(topYukkuri2);topYukkuri2=null;
+								}else if(topYukkuri1!=null){
+									Destroy(topYukkuri1);topYukkuri1=null;
 								}
 							}
 							createYukkuriNumber=maxNum-carryMinNum;
@@ -557,25 +557,25 @@ public class CreateYukkuri : MonoBehaviour {
 							yukkuriNumber=int.Parse(yukkuriName.Substring(0,2));
 						
 						if(yukkuriNumber==0){
-							yukkuri4 = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.reimu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==1){
-							yukkuri4 = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.marisa,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==2){
-							yukkuri4 = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.alice,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==3){
-							yukkuri4 = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.pachu,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==4){
-							yukkuri4 = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.myon,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==5){
-							yukkuri4 = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.sakuya,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==10){
-							yukkuri4 = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.chirno,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==20){
-							yukkuri4 = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.remi,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}else if(yukkuriNumber==21){
-							yukkuri4 = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
+							newYukkuri = Instantiate(ySpawn.fran,startPos,Quaternion.Euler(0,Random.Range(0,360),0));
 						}
-						yukMove = yukkuri4.GetComponent<YukkuriMove2>();
+						yukMove = newYukkuri.GetComponent<YukkuriMove2>();
 						yukMove.myNumber = createYukkuriNumber;
 
 						
@@ -731,23 +731,23 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 
 							if(yukkuriNumber==0){
-								yukkuri4 = Instantiate(ySpawn.reimu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.reimu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==1){
-								yukkuri4 = Instantiate(ySpawn.marisa,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.marisa,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==2){
-								yukkuri4 = Instantiate(ySpawn.alice,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.alice,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==3){
-								yukkuri4 = Instantiate(ySpawn.pachu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.pachu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==4){
-								yukkuri4 = Instantiate(ySpawn.chirno,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.chirno,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==5){
-								yukkuri4 = Instantiate(ySpawn.remi,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.remi,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==6){
-								yukkuri4 = Instantiate(ySpawn.fran,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.fran,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==7){
-								yukkuri4 = Instantiate(ySpawn.myon,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.myon,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}else if(yukkuriNumber==8){
-								yukkuri4 = Instantiate(ySpawn.sakuya,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
+								newYukkuri = Instantiate(ySpawn.sakuya,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}
 							
 							// There is a 1 in 6 chance of a seasonal hat picked by month. The
@@ -758,13 +758,13 @@ public class CreateYukkuri : MonoBehaviour {
 								if(month<=2){
 									yukkuriNumber = Random.Range(0,3);
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =57;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 										
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =54;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =54;
 										
 									}
 								}
@@ -773,13 +773,13 @@ public class CreateYukkuri : MonoBehaviour {
 									yukkuriNumber = Random.Range(0,3);
 									
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =57;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 										
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =57;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 									}	
 								}
 								
@@ -787,12 +787,12 @@ public class CreateYukkuri : MonoBehaviour {
 									yukkuriNumber = Random.Range(0,3);
 									
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =52;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =52;
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =61;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =61;
 
 									}
 								}
@@ -801,13 +801,13 @@ public class CreateYukkuri : MonoBehaviour {
 									yukkuriNumber = Random.Range(0,3);
 									
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =60;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =60;
 										
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =60;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =60;
 									}
 								}
 								
@@ -815,16 +815,16 @@ public class CreateYukkuri : MonoBehaviour {
 									yukkuriNumber = Random.Range(0,4);
 									
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =51;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =51;
 										
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =55;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =55;
 										
 									}else if(yukkuriNumber==3){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =56;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =56;
 										
 									}
 								}
@@ -833,13 +833,13 @@ public class CreateYukkuri : MonoBehaviour {
 									yukkuriNumber = Random.Range(0,3);
 									
 									if(yukkuriNumber==0){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =53;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 										
 									}else if(yukkuriNumber==1){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =54;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =54;
 										
 									}else if(yukkuriNumber==2){
-										yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =58;
+										newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =58;
 									}
 								}
 								
@@ -847,10 +847,10 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 							if(Random.Range(0,10)==1){
 								if(Random.Range(0,3)==1){
-									yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =50;
+									newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =50;
 									
 								}else if(Random.Range(0,2)==1){
-									yukkuri4.GetComponent<YukkuriMove2>().reqHatNumber =62;
+									newYukkuri.GetComponent<YukkuriMove2>().reqHatNumber =62;
 									
 								}
 							}
@@ -858,16 +858,16 @@ public class CreateYukkuri : MonoBehaviour {
 							// Outdoor pets start with dirt from 0 to 20. Pets spawned on an object
 							// tagged House are placed indoors even in outdoor stages.
 							if(sceneNum>=4&&sceneNum!=10){
-								yukkuri4.GetComponent<YukkuriMove2>().inRoom=true;
+								newYukkuri.GetComponent<YukkuriMove2>().inRoom=true;
 							}else{
-								yukkuri4.GetComponent<YukkuriMove2>().yogoreTime = Random.Range(0f,20f);
+								newYukkuri.GetComponent<YukkuriMove2>().yogoreTime = Random.Range(0f,20f);
 							}
 							if(spawnBase!=null&&spawnBase.tag=="House"){
-								yukkuri4.GetComponent<YukkuriMove2>().inRoom=true;
+								newYukkuri.GetComponent<YukkuriMove2>().inRoom=true;
 							}
 
 							if(Random.Range(0,2)==1){
-								prevPos = yukkuri4.transform.position;
+								prevPos = newYukkuri.transform.position;
 							}else{
 								prevPos = Vector3.zero;
 							}
