@@ -53,9 +53,9 @@ public class CreateYukkuri : MonoBehaviour {
 			special02.SetActive(true);
 		}
 
-		if(plant ==false){
+		if(!plant){
 			
-			if(sceneNum==3&&animals==false){
+			if(sceneNum==3&&!animals){
 				// In stage 3, normal spawning is capped at half the stage's slot count. For
 				// example, with yukkuriPlusNumber 6, the cap is (20+6)/2 = 13.
 				maxYukkuri =(20+ySpawn.yukkuriPlusNumber)/2;
@@ -180,7 +180,7 @@ public class CreateYukkuri : MonoBehaviour {
 			maxNum = minNum+19+ySpawn.yukkuriPlusNumber;
 			// Only the plain pet mode restores saved and carried pets. Sea, vending and wildlife
 			// scenes skip persistence altogether.
-			if(sea==false&&vend==false&&animals==false){
+			if(!sea&&!vend&&!animals){
 				
 				int yukkuriNumber =0;
 				int saveLength=0;
@@ -671,8 +671,8 @@ public class CreateYukkuri : MonoBehaviour {
 			
 			
 			//Create Yukkuri
-			if(dontCreate==false){
-				if(vend==false&&animals==false){
+			if(!dontCreate){
+				if(!vend&&!animals){
 					// Random pets are added only while the live count is below maxYukkuri.
 					if(GameObject.FindGameObjectsWithTag("Yukkuri").Length<maxYukkuri){
 						
@@ -876,7 +876,7 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						
 					}
-				}else if(vend==false&&animals&&sea==false){
+				}else if(!vend&&animals&&!sea){
 					// The "animal" pref acts as a switch. 0 disables wildlife for this object, and
 					// any value above 1 fixes the count at 20.
 					if(PlayerPrefs.GetInt("animal")>=1){
@@ -1294,9 +1294,9 @@ public class CreateYukkuri : MonoBehaviour {
 		
 		// Sea mode drips in pets one by one in stages 3, 10 and 11 until the cap is reached. The
 		// timer runs only while below the cap.
-		if(sea&&plant==false){
+		if(sea&&!plant){
 			if(sceneNum==3||sceneNum==10||sceneNum==11){
-				if(animals==false&&GameObject.FindGameObjectsWithTag("Yukkuri").Length< maxYukkuri){
+				if(!animals&&GameObject.FindGameObjectsWithTag("Yukkuri").Length< maxYukkuri){
 					
 					seaTime -=Time.deltaTime;
 					if(seaTime <= 0){
