@@ -16,31 +16,31 @@ public partial class YukkuriMove2 : MonoBehaviour
 			if (kuufukuTime <= 400)
 			{
 				// Speed and jump scale with taichou, so a weaker pet begs with smaller hops.
-				float countSpeed = moveSpeed * taichou;
-				float countJump = jumpPower * taichou;
+				float speed = moveSpeed * taichou;
+				float jump = jumpPower * taichou;
 				//進化中のゆっくりちぇん
 				if (nowHatNumber >= 70 && nowHatNumber <= 77)
 				{
 					// Hat numbers 70 to 77 replace the base speed and jump with fixed values
 					// before the health and floor adjustments below.
-					countSpeed = 10.0f * taichou;
-					countJump = 6.0f * taichou;
+					speed = 10.0f * taichou;
+					jump = 6.0f * taichou;
 				}
 
 				if (healthTime <= 40)
 				{
 					// Low health (40 or less) halves both values, and this happens before the 0.1
 					// floor so they never drop below 0.1.
-					countSpeed = countSpeed / 2;
-					countJump = countJump / 2;
+					speed = speed / 2;
+					jump = jump / 2;
 				}
 				
-				if (countSpeed < 0.1f) {countSpeed = 0.1f;}
-				if (countJump < 0.1f) {countJump = 0.1f;}
+				if (speed < 0.1f) {speed = 0.1f;}
+				if (jump < 0.1f) {jump = 0.1f;}
 				// The 1.4 boost comes after the floor, so the smallest jump force actually used is
 				// 0.14 × 2 = 0.28.
-				countSpeed *= 1.4f;
-				countJump *= 1.4f;
+				speed *= 1.4f;
+				jump *= 1.4f;
 				
 				// Four hunger bands: 300 to 400, 200 to 300, 100 to 200, and below 100. Each sets
 				// a more negative mood, and the chance of a begging call drops from 1 in 50 to 1
@@ -54,7 +54,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							// The jump is only applied when grounded, so repeated rolls cannot
 							// stack force in mid-air.
-							rigidY.AddForce(Vector3.up * countJump * 2);
+							rigidY.AddForce(Vector3.up * jump * 2);
 							}
 						KakegoeSelect();
 					}
@@ -66,7 +66,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						if (grounded)
 						{
-							rigidY.AddForce(Vector3.up * countJump * 2);
+							rigidY.AddForce(Vector3.up * jump * 2);
 							}
 						KakegoeSelect();
 					}
@@ -78,7 +78,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						if (grounded)
 						{
-							rigidY.AddForce(Vector3.up * countJump * 1);
+							rigidY.AddForce(Vector3.up * jump * 1);
 							}
 						KakegoeSelect();
 					}
@@ -675,17 +675,17 @@ public partial class YukkuriMove2 : MonoBehaviour
 						// A mother within 6 units who is awake turns her anger on the camera.
 						if (Vector3.Distance(transform.position,myMama.transform.position) <= 6)
 						{
-							YukkuriMove2 countMama = myMama.GetComponent<YukkuriMove2>();
-							if (countMama.sleepTime < 490)
+							YukkuriMove2 mama = myMama.GetComponent<YukkuriMove2>();
+							if (mama.sleepTime < 490)
 							{
-								countMama.eatTime = 0;
-								countMama.uramiObj = Camera.main.gameObject;
-								countMama.ikariTime += 10;
-								if (countMama.kanjouTime >= 0)
+								mama.eatTime = 0;
+								mama.uramiObj = Camera.main.gameObject;
+								mama.ikariTime += 10;
+								if (mama.kanjouTime >= 0)
 								{
-									countMama.kanjouTime = -5;
+									mama.kanjouTime = -5;
 								}
-								countMama.kanjouTime -= 1;
+								mama.kanjouTime -= 1;
 							}
 						}
 					}
