@@ -123,7 +123,7 @@ public class CreateYukkuri : MonoBehaviour {
 			// The stage number is right-aligned to width 2 with a leading space. Stage 3 gives "
 			// 3", and slot 301 gives the key "yukkuri 3301". Every save key in this file is built
 			// the same way and has to match byte for byte.
-			string twoNum = string.Format("{0, 2}", sceneNum);
+			string sceneNumStr = string.Format("{0, 2}", sceneNum);
 			GameObject topYukkuri1=null;
 			GameObject newYukkuri=null;
 			GameObject topYukkuri2=null;
@@ -211,7 +211,7 @@ public class CreateYukkuri : MonoBehaviour {
 				// as occupied.
 				for(int k=minNum ; k<=maxNum ; k++){
 					
-					carry = "yukkuri"+twoNum+string.Format("{0, 3}",k);
+					carry = "yukkuri"+sceneNumStr+string.Format("{0, 3}",k);
 					
 					if(PlayerPrefs.GetInt(carry)!=0){
 						
@@ -303,7 +303,7 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						
 						for(k2=minNum2 ; k2<maxNum2 ; k2++){
-							yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",k2);
+							yukkuriSaveTitle = "yukkuri"+sceneNumStr+string.Format("{0, 3}",k2);
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)==0){
 								
 								PlayerPrefs.SetInt(yukkuriSaveTitle,1);
@@ -496,7 +496,7 @@ public class CreateYukkuri : MonoBehaviour {
 						// and one remembered top-slot pet is destroyed, latest remembered first.
 						if(createYukkuriNumber>=maxNum-minNum+1){
 							
-							yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",maxNum-carryMinNum);
+							yukkuriSaveTitle = "yukkuri"+sceneNumStr+string.Format("{0, 3}",maxNum-carryMinNum);
 							if(PlayerPrefs.GetInt(yukkuriSaveTitle)!=0){
 								PlayerPrefs.SetFloat(yukkuriSaveTitle+"posRange",0);
 								PlayerPrefs.SetInt(yukkuriSaveTitle,0);
@@ -523,8 +523,8 @@ public class CreateYukkuri : MonoBehaviour {
 						// in this iteration does not place the pet twice. The new slot is marked
 						// with posRange 0, so the next load places it near a spawn child.
 						PlayerPrefs.SetInt("Carry"+string.Format("{0, 3}",i),0);
-						PlayerPrefs.SetInt("yukkuri"+twoNum+string.Format("{0, 3}",createYukkuriNumber),1);
-						PlayerPrefs.SetFloat("yukkuri"+twoNum+string.Format("{0, 3}",createYukkuriNumber)+"posRange",0);
+						PlayerPrefs.SetInt("yukkuri"+sceneNumStr+string.Format("{0, 3}",createYukkuriNumber),1);
+						PlayerPrefs.SetFloat("yukkuri"+sceneNumStr+string.Format("{0, 3}",createYukkuriNumber)+"posRange",0);
 						
 						
 						
@@ -544,7 +544,7 @@ public class CreateYukkuri : MonoBehaviour {
 						
 						// The record goes under the new slot too, for the stages that make no
 						// automatic save.
-						yukkuriSaveTitle = "yukkuri"+twoNum+string.Format("{0, 3}",createYukkuriNumber);
+						yukkuriSaveTitle = "yukkuri"+sceneNumStr+string.Format("{0, 3}",createYukkuriNumber);
 						PlayerPrefs.SetFloat(yukkuriSaveTitle+"Taichou",PlayerPrefs.GetFloat(carry+"Taichou"));
 						PlayerPrefs.SetString(yukkuriSaveTitle+"Name",PlayerPrefs.GetString(carry+"Name"));
 						PlayerPrefs.SetString(yukkuriSaveTitle+"Stat",PlayerPrefs.GetString(carry+"Stat"));
@@ -1039,7 +1039,7 @@ public class CreateYukkuri : MonoBehaviour {
 			YukkuriMove2 yukMove = null;
 			Vector3 startPos =Vector3.zero;
 			
-			string twoNum = string.Format("{0, 2}", sceneNum);
+			string sceneNumStr = string.Format("{0, 2}", sceneNum);
 			
 			int minNum=1;
 			int maxNum=20;
@@ -1084,7 +1084,7 @@ public class CreateYukkuri : MonoBehaviour {
 			
 			for(int k=minNum ; k<=maxNum ; k++){
 				
-				saveTitle2 = "Plant"+twoNum+string.Format("{0, 3}",k);
+				saveTitle2 = "Plant"+sceneNumStr+string.Format("{0, 3}",k);
 				
 				if(PlayerPrefs.GetInt(saveTitle2)!=0){
 					yukkuriName = PlayerPrefs.GetString(saveTitle2+"Stat");
@@ -1149,7 +1149,7 @@ public class CreateYukkuri : MonoBehaviour {
 					saveTitle =saveTitle2;
 					
 					for(k2=minNum2 ; k2<maxNum2 ; k2++){
-						plantSaveTitle = "Plant"+twoNum+string.Format("{0, 3}",k2);
+						plantSaveTitle = "Plant"+sceneNumStr+string.Format("{0, 3}",k2);
 						if(PlayerPrefs.GetInt(plantSaveTitle)==0){
 							saveTitle = plantSaveTitle;
 							PlayerPrefs.SetInt(plantSaveTitle,1);
