@@ -698,16 +698,16 @@ public class CreateYukkuri : MonoBehaviour {
 							// Weighted species choice. With a roll from 0 to 109, 51 of 110 allow
 							// only the first four species, and only 9 of 110 allow all nine.
 							// Random index 4 is chirno and 5 is remi, unlike the saved codes.
-							int hoge = Random.Range(0,110);
-							if(hoge<=50){
+							int speciesRoll = Random.Range(0,110);
+							if(speciesRoll<=50){
 								yukkuriNumber = Random.Range(0,4);
-							}else if(hoge<=70){
+							}else if(speciesRoll<=70){
 								yukkuriNumber = Random.Range(0,5);
-							}else if(hoge<=80){
+							}else if(speciesRoll<=80){
 								yukkuriNumber = Random.Range(0,6);
-							}else if(hoge<=90){
+							}else if(speciesRoll<=90){
 								yukkuriNumber = Random.Range(0,7);
-							}else if(hoge<=100){
+							}else if(speciesRoll<=100){
 								yukkuriNumber = Random.Range(0,8);
 							}else{
 								yukkuriNumber = Random.Range(0,9);
@@ -1302,7 +1302,7 @@ public class CreateYukkuri : MonoBehaviour {
 					if(seaTime <= 0){
 						seaTime =Random.Range(0.1f,1f);
 						
-						int hoge =0;
+						int yukkuriNumber =0;
 						// Drops a ray from 50 units above a random point within 50 units of the
 						// camera, down to 100 units, onto the ground layer. Stage 11 uses a 5-unit
 						// area instead. A miss spawns nothing this tick.
@@ -1319,47 +1319,47 @@ public class CreateYukkuri : MonoBehaviour {
 							
 							// This uses the same weighting as Start but with a threshold of 40
 							// instead of 50.
-							int hoge2 = Random.Range(0,110);
-							if(hoge2<=40){
-								hoge = Random.Range(0,4);
-							}else if(hoge2<=60){
-								hoge = Random.Range(0,5);
-							}else if(hoge2<=80){
-								hoge = Random.Range(0,6);
-							}else if(hoge2<=90){
-								hoge = Random.Range(0,7);
-							}else if(hoge2<=100){
-								hoge = Random.Range(0,8);
+							int speciesRoll = Random.Range(0,110);
+							if(speciesRoll<=40){
+								yukkuriNumber = Random.Range(0,4);
+							}else if(speciesRoll<=60){
+								yukkuriNumber = Random.Range(0,5);
+							}else if(speciesRoll<=80){
+								yukkuriNumber = Random.Range(0,6);
+							}else if(speciesRoll<=90){
+								yukkuriNumber = Random.Range(0,7);
+							}else if(speciesRoll<=100){
+								yukkuriNumber = Random.Range(0,8);
 							}else{
-								hoge = Random.Range(0,9);
+								yukkuriNumber = Random.Range(0,9);
 							}
-							if(hoge==0){
+							if(yukkuriNumber==0){
 								yukkuri = Instantiate(ySpawn.reimu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==1){
+							}else if(yukkuriNumber==1){
 								yukkuri = Instantiate(ySpawn.marisa,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==2){
+							}else if(yukkuriNumber==2){
 								yukkuri = Instantiate(ySpawn.alice,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==3){
+							}else if(yukkuriNumber==3){
 								yukkuri = Instantiate(ySpawn.pachu,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==4){
+							}else if(yukkuriNumber==4){
 								yukkuri = Instantiate(ySpawn.chirno,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==5){
+							}else if(yukkuriNumber==5){
 								yukkuri = Instantiate(ySpawn.remi,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==6){
+							}else if(yukkuriNumber==6){
 								yukkuri = Instantiate(ySpawn.fran,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==7){
+							}else if(yukkuriNumber==7){
 								yukkuri = Instantiate(ySpawn.myon,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
-							}else if(hoge==8){
+							}else if(yukkuriNumber==8){
 								yukkuri = Instantiate(ySpawn.sakuya,randomPos,Quaternion.Euler(0,Random.Range(0,360),0));
 							}
 							
 							// In stage 3, every sea pet gets a hat: 63, 70 to 75, or 76 to 77.
 							if(sceneNum==3){
-								int hogeTaimu = Random.Range(0,3);
-								if(hogeTaimu==0){
+								int hatRoll = Random.Range(0,3);
+								if(hatRoll==0){
 									yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =63;
 									
-								}else if(hogeTaimu==1){
+								}else if(hatRoll==1){
 									yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =Random.Range(70,76);
 									
 								}else{
@@ -1370,89 +1370,89 @@ public class CreateYukkuri : MonoBehaviour {
 									
 									int month = ySpawn.todSky.Cycle.Month;
 									if(month<=2){
-										hoge = Random.Range(0,3);
-										if(hoge==0){
+										yukkuriNumber = Random.Range(0,3);
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 											
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =54;
 											
 										}
 									}
 									
 									if(month>=3&&month<=5){
-										hoge = Random.Range(0,3);
+										yukkuriNumber = Random.Range(0,3);
 										
-										if(hoge==0){
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 											
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =57;
 										}	
 									}
 									
 									if(month==6){
-										hoge = Random.Range(0,3);
+										yukkuriNumber = Random.Range(0,3);
 										
-										if(hoge==0){
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =52;
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =61;
 											
 										}
 									}
 									
 									if(month>=7&&month<=8){
-										hoge = Random.Range(0,3);
+										yukkuriNumber = Random.Range(0,3);
 										
-										if(hoge==0){
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =60;
 											
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =60;
 										}
 									}
 									
 									if(month>=9&&month<=10){
-										hoge = Random.Range(0,4);
+										yukkuriNumber = Random.Range(0,4);
 										
-										if(hoge==0){
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =51;
 											
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =55;
 											
-										}else if(hoge==3){
+										}else if(yukkuriNumber==3){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =56;
 											
 										}
 									}
 									
 									if(month>=11){
-										hoge = Random.Range(0,3);
+										yukkuriNumber = Random.Range(0,3);
 										
-										if(hoge==0){
+										if(yukkuriNumber==0){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =53;
 											
-										}else if(hoge==1){
+										}else if(yukkuriNumber==1){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =54;
 											
-										}else if(hoge==2){
+										}else if(yukkuriNumber==2){
 											yukkuri.GetComponent<YukkuriMove2>().reqHatNumber =58;
 										}
 									}
@@ -1692,16 +1692,16 @@ public class CreateYukkuri : MonoBehaviour {
 						randomPos = transform.position+ transform.forward*-2 + transform.up*Random.Range(1.5f,2.5f) + Vector3.forward*Random.Range(-0.5f,0.5f) +  Vector3.right*Random.Range(-0.5f,0.5f);
 						
 						
-						int hoge = Random.Range(0,110);
-						if(hoge<=40){
+						int speciesRoll = Random.Range(0,110);
+						if(speciesRoll<=40){
 							yukkuriNumber = Random.Range(0,4);
-						}else if(hoge<=60){
+						}else if(speciesRoll<=60){
 							yukkuriNumber = Random.Range(0,5);
-						}else if(hoge<=80){
+						}else if(speciesRoll<=80){
 							yukkuriNumber = Random.Range(0,6);
-						}else if(hoge<=90){
+						}else if(speciesRoll<=90){
 							yukkuriNumber = Random.Range(0,7);
-						}else if(hoge<=100){
+						}else if(speciesRoll<=100){
 							yukkuriNumber = Random.Range(0,8);
 						}else{
 							yukkuriNumber = Random.Range(0,9);
