@@ -115,8 +115,6 @@ public class CreateYukkuri : MonoBehaviour {
 				// The vending machine may fill every slot of the stage, so the cap here is the
 				// full slot count.
 				maxYukkuri =20+ySpawn.yukkuriPlusNumber;
-			}else{
-
 			}
 			
 			
@@ -664,13 +662,12 @@ public class CreateYukkuri : MonoBehaviour {
 						carryMinNum++;
 					}
 				}
-				#region Create Yukkuri
 				
 			}
 			
 			
 			
-			//Create Yukkuri
+			#region Create Yukkuri
 			if(!dontCreate){
 				if(!vend&&!animals){
 					// Random pets are added only while the live count is below maxYukkuri.
